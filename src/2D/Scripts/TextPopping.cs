@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class TextPopping : MonoBehaviour {
+
+	public void StartTimer() {
+        Invoke("SelfDes", 3f);
+    }
+
+    public void SelfDes() {
+        this.transform.position = new Vector3(-100, -100, -100);
+        this.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LampHit : MonoBehaviour {  
+	
+	void OnCollisionEnter(Collision coll) {
+		GameMemory.GMLampHit++;
+	}
+}

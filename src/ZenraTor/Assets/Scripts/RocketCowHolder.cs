@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RocketCowHolder : MonoBehaviour {
+public GameObject RC;
+public Rocket RCS;
+}
