@@ -27,6 +27,7 @@ namespace UnityEngine
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
+		static readonly List<Action> later = new List<Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		static int pendingLevel = -1;
@@ -69,7 +70,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) Kill(go, false);
-			objects.Clear(); behaviours.Clear(); toDestroy.Clear(); invokes.Clear(); routines.Clear(); resources.Clear();
+			objects.Clear(); behaviours.Clear(); toDestroy.Clear(); invokes.Clear(); routines.Clear(); resources.Clear(); later.Clear();
 			pendingLevel = -1; pendingLoad = null; fixedTimeLeft = 0f; quitRequested = false; loading = false;
 			Time.Restart();
 			Input.Clear();
@@ -107,6 +108,7 @@ namespace UnityEngine
 			foreach (Behaviour b in behaviours.ToArray()) if (b.started && Live(b)) Call(b, "Update", null, false);
 			RunInvokes();
 			RunCoroutines();
+			RunLater();
 			foreach (Behaviour b in behaviours.ToArray()) if (b.started && Live(b)) Call(b, "LateUpdate", null, false);
 			Input.EndFrame();
 			EndOfFrame();
@@ -471,6 +473,20 @@ namespace UnityEngine
 				if (i.at > Time.time || !invokes.Contains(i)) continue;
 				if (i.repeat > 0f) i.at += i.repeat; else invokes.Remove(i);
 				if (!i.owner.destroyed) Call(i.owner, i.method, null, false);
+			}
+		}
+
+		/// <summary>For the plug-in stand-ins: runs an action on the next frame, after Update (a service's answer arriving).</summary>
+		internal static void Later(Action action) { later.Add(action); }
+
+		static void RunLater()
+		{
+			Action[] due = later.ToArray();
+			later.Clear();
+			foreach (Action a in due)
+			{
+				try { a(); }
+				catch (Exception ex) { Debug.LogException(ex, "a plug-in callback"); }
 			}
 		}
 
