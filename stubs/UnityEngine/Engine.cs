@@ -30,6 +30,7 @@ namespace UnityEngine
 		static readonly List<Action> later = new List<Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
+		static readonly List<Action> resets = new List<Action>();
 		static int pendingLevel = -1;
 		static AsyncOperation pendingLoad;
 		static float fixedTimeLeft;
@@ -66,7 +67,8 @@ namespace UnityEngine
 			return resources.TryGetValue(path, out found) && found != null ? found : null;
 		}
 
-		/// <summary>Empties the world: every object, invoke and coroutine goes, time starts again.</summary>
+		/// <summary>Empties the world: every object, invoke and coroutine goes, time starts again, and the
+		/// plug-in and server stand-ins start afresh (a new phone).</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) Kill(go, false);
@@ -74,7 +76,11 @@ namespace UnityEngine
 			pendingLevel = -1; pendingLoad = null; fixedTimeLeft = 0f; quitRequested = false; loading = false;
 			Time.Restart();
 			Input.Clear();
+			foreach (Action reset in resets.ToArray()) reset();
 		}
+
+		/// <summary>For the plug-in and server stand-ins: how to forget their state when the world is emptied.</summary>
+		internal static void OnReset(Action reset) { resets.Add(reset); }
 
 		/// <summary>Loads a level at once (the player's first level, or a test's).</summary>
 		public static void LoadLevel(int index) { ChangeLevel(index); }
@@ -350,6 +356,7 @@ namespace UnityEngine
 			{
 				Component copy = c == source.transform ? tc : (Component)c.RawClone();
 				copy.destroyed = false;
+				copy.Cloned();
 				go.Attach(copy);
 				map[c] = copy;
 				if (copy is Behaviour b) { b.awoken = false; b.started = false; behaviours.Add(b); }

@@ -184,6 +184,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+
+		/// <summary>Instantiate made this copy: a component holding state objects of its own copies them here.</summary>
+		internal virtual void Cloned() { }
 	}
 
 	public class Behaviour : Component
