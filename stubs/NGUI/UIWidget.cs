@@ -1,5 +1,5 @@
-// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite): they keep what the game sets on them
-// (text, sprite name, colour, alpha, size, fill); the host's `show` prints them.
+// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture): they keep what the game sets
+// on them (text, sprite name, colour, alpha, size, fill, material); the host's `show` prints them.
 using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour
@@ -24,4 +24,16 @@ public class UISprite : UIWidget
 {
 	public string spriteName { get; set; } = "";
 	public float fillAmount { get; set; } = 1f;
+}
+
+public class UITexture : UIWidget
+{
+	Material shown;
+
+	/// <summary>A texture widget the level gave no material shows a default one.</summary>
+	public Material material
+	{
+		get { return shown ?? (shown = new Material("Default-UITexture")); }
+		set { shown = value; }
+	}
 }

@@ -1,0 +1,27 @@
+// Stand-in for NGUI's controls (UIToggle, UISlider, UIInput, UIPanel): they keep the values the game
+// sets on them.
+using UnityEngine;
+
+public class UIToggle : MonoBehaviour
+{
+	public bool startsActive;
+}
+
+public class UISlider : MonoBehaviour
+{
+	float amount;
+
+	/// <summary>The slider's position, from 0 to 1.</summary>
+	public float value { get { return amount; } set { amount = Mathf.Clamp01(value); } }
+}
+
+public class UIInput : MonoBehaviour
+{
+	public string savedAs;
+
+	public string value { get; set; } = "";
+}
+
+public class UIPanel : MonoBehaviour
+{
+}
