@@ -1,0 +1,105 @@
+// Stand-in for Prime31's Google In-App Billing plug-in (GoogleIAB, GoogleIABManager and its events):
+// no money moves here. Product details can be queried; every purchase fails as not paid, unless a
+// test has called GoogleIAB.PayNextPurchase() first. Answers come on a later frame.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Prime31
+{
+	public static class GoogleIAB
+	{
+		const int NotPaidResponse = 1; // the store's "user cancelled": nobody paid
+		const string Price = "$0.99";
+
+		static bool payNext;
+		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
+
+		static GoogleIAB()
+		{
+			Engine.OnReset(() => { payNext = false; owned.Clear(); });
+		}
+
+		/// <summary>Test hook: the next purchase is paid and succeeds; nothing else ever pays.</summary>
+		public static void PayNextPurchase() { payNext = true; }
+
+		public static void queryInventory(string[] skus)
+		{
+			List<GoogleSkuInfo> details = new List<GoogleSkuInfo>();
+			foreach (string sku in skus) details.Add(new GoogleSkuInfo(sku, sku, Price));
+			List<GooglePurchase> purchases = owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0);
+			Engine.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, details));
+		}
+
+		public static void purchaseProduct(string sku)
+		{
+			bool paid = payNext;
+			payNext = false;
+			Engine.Later(() =>
+			{
+				if (!paid)
+				{
+					GoogleIABManager.PurchaseFailed("Purchase of " + sku + " was not paid", NotPaidResponse);
+					return;
+				}
+				GooglePurchase purchase = new GooglePurchase(sku, "GPA.standin-" + (owned.Count + 1));
+				owned.Add(purchase);
+				GoogleIABManager.PurchaseSucceeded(purchase);
+			});
+		}
+	}
+
+	public class GoogleIABManager : MonoBehaviour
+	{
+		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+		public static event Action<GooglePurchase> purchaseSucceededEvent;
+		public static event Action<string, int> purchaseFailedEvent;
+
+		internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
+		{
+			if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus);
+		}
+
+		internal static void PurchaseSucceeded(GooglePurchase purchase)
+		{
+			if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase);
+		}
+
+		internal static void PurchaseFailed(string error, int response)
+		{
+			if (purchaseFailedEvent != null) purchaseFailedEvent(error, response);
+		}
+	}
+
+	/// <summary>A product's details as the store lists them.</summary>
+	public class GoogleSkuInfo
+	{
+		internal GoogleSkuInfo(string productId, string title, string price)
+		{
+			this.productId = productId;
+			this.title = title;
+			this.price = price;
+		}
+
+		public string productId { get; private set; }
+		public string title { get; private set; }
+		public string price { get; private set; }
+
+		public override string ToString() { return productId + " " + price; }
+	}
+
+	/// <summary>A paid purchase.</summary>
+	public class GooglePurchase
+	{
+		internal GooglePurchase(string productId, string orderId)
+		{
+			this.productId = productId;
+			this.orderId = orderId;
+		}
+
+		public string productId { get; private set; }
+		public string orderId { get; private set; }
+
+		public override string ToString() { return productId + " " + orderId; }
+	}
+}
