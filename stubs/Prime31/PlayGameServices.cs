@@ -16,7 +16,7 @@ namespace Prime31
 		static bool signedIn;
 		static bool licenceChecked;
 		static readonly HashSet<string> unlocked = new HashSet<string>();
-		// Snapshots by name; a save (when the game's code comes to save one) goes here.
+		// Snapshots by name, as saved.
 		static readonly Dictionary<string, byte[]> snapshots = new Dictionary<string, byte[]>();
 
 		static PlayGameServices()
@@ -78,6 +78,19 @@ namespace Prime31
 
 		public static void showLeaderboard(string leaderboardId) { Debug.Log("Play Games: the leaderboard screen of " + leaderboardId); }
 
+		public static void saveSnapshot(string snapshotName, bool createIfMissing, byte[] data, string description)
+		{
+			Engine.Later(() =>
+			{
+				if (signedIn && (createIfMissing || snapshots.ContainsKey(snapshotName)))
+				{
+					snapshots[snapshotName] = (byte[])data.Clone();
+					GPGManager.SaveSnapshotSucceeded();
+				}
+				else GPGManager.SaveSnapshotFailed(signedIn ? "No snapshot named " + snapshotName : NotSignedIn);
+			});
+		}
+
 		public static void loadSnapshot(string snapshotName)
 		{
 			Engine.Later(() =>
@@ -133,6 +146,8 @@ namespace Prime31
 		internal static void SubmitScoreFailed(string id, string error) { if (submitScoreFailedEvent != null) submitScoreFailedEvent(id, error); }
 		internal static void LoadSnapshotSucceeded(GPGSnapshot snapshot) { if (loadSnapshotSucceededEvent != null) loadSnapshotSucceededEvent(snapshot); }
 		internal static void LoadSnapshotFailed(string error) { if (loadSnapshotFailedEvent != null) loadSnapshotFailedEvent(error); }
+		internal static void SaveSnapshotSucceeded() { if (saveSnapshotSucceededEvent != null) saveSnapshotSucceededEvent(); }
+		internal static void SaveSnapshotFailed(string error) { if (saveSnapshotFailedEvent != null) saveSnapshotFailedEvent(error); }
 	}
 
 	public class GPGSnapshot

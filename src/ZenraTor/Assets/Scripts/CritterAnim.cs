@@ -9,7 +9,7 @@ public AnimationClip[] CritterClips;  //Different animations for this critter. p
 
 private float CurWait;
 
-private void onEnable()
+private void OnEnable()
 {
 	CurWait = Random.Range(minimumWait,maxWait);
 	Invoke("PlayAnim",CurWait);
