@@ -9,7 +9,7 @@ public partial class GUIMaster : MonoBehaviour
 	public void MenuOpen(GUIMaster.Menus MenuToOpen)
 	{
 		this.MovementToUse.MainCam.enabled = false;
-		this.LastMenuOpened = MenuToOpen;
+		LastMenuOpened = MenuToOpen;
 		this.ListOfMenusOpened.Add(MenuToOpen);
 		if (MenuToOpen == GUIMaster.Menus.Shop)
 		{
@@ -478,7 +478,7 @@ public partial class GUIMaster : MonoBehaviour
 		{
 			this.CameraFor3D.gameObject.SetActive(false);
 			SpringPanel.Begin(this.StoreSpring.gameObject, this.StoreSpring.target, 15f);
-			if (!this.CurrentlyEndGameMenu)
+			if (!CurrentlyEndGameMenu)
 			{
 				this.CloseBackGroundMenu();
 			}
@@ -794,7 +794,7 @@ public partial class GUIMaster : MonoBehaviour
 				ReminderScript.RefreshStartUpTimer(ReminderScript.AmountOfSessionsSinceFriends, "AmountOfSessionsSinceFriends");
 				this.FriendReminders.SetActive(false);
 				this.FriendsLoadingToFB.SetActive(false);
-				if (!Loads.HasInternet && !this.CurrentlyTestingConnection)
+				if (!Loads.HasInternet && !CurrentlyTestingConnection)
 				{
 					this.WeWantYouFB.SetActive(false);
 					this.NoFBConnection.SetActive(true);
@@ -866,10 +866,10 @@ public partial class GUIMaster : MonoBehaviour
 			{
 				this.MovementToUse.MainCam.enabled = true;
 				this.GameSlider.value = P31Prefs.getFloat("SavedSensitivity") - 0.5f;
-				this.CurrentSensitivity = P31Prefs.getFloat("SavedSensitivity");
-				if (this.CurrentSensitivity <= 0f)
+				CurrentSensitivity = P31Prefs.getFloat("SavedSensitivity");
+				if (CurrentSensitivity <= 0f)
 				{
-					this.CurrentSensitivity = 1f;
+					CurrentSensitivity = 1f;
 				}
 				if (GameMemory.SOUNDSTATE == 1)
 				{
@@ -898,13 +898,13 @@ public partial class GUIMaster : MonoBehaviour
 			}
 			else if (MenuToOpen == GUIMaster.Menus.OptionsInGame)
 			{
-				if (this.Tutorial.SG10.activeSelf)
+				if (Tutorial.SG10.activeSelf)
 				{
-					this.Tutorial.SucceedClick();
+					Tutorial.SucceedClick();
 				}
-				if (this.TalkingSheep.SheepOut || this.TalkingSheep.SheepOn)
+				if (TalkingSheep.SheepOut || TalkingSheep.SheepOn)
 				{
-					this.TalkingSheep.SendSheepAwayInstantly();
+					TalkingSheep.SendSheepAwayInstantly();
 				}
 				this.MovementToUse.MainCam.enabled = true;
 				this.InGameHUD.SetActive(false);
@@ -1156,13 +1156,13 @@ public partial class GUIMaster : MonoBehaviour
 					this.CoinDoublerNotActivated.SetActive(false);
 					this.CoinDoublerActivated.SetActive(true);
 				}
-				if (this.Tutorial.SG10.activeSelf)
+				if (Tutorial.SG10.activeSelf)
 				{
-					this.Tutorial.SucceedClick();
+					Tutorial.SucceedClick();
 				}
-				if (this.TalkingSheep.SheepOut || this.TalkingSheep.SheepOn)
+				if (TalkingSheep.SheepOut || TalkingSheep.SheepOn)
 				{
-					this.TalkingSheep.SendSheepAwayInstantly();
+					TalkingSheep.SendSheepAwayInstantly();
 				}
 				if (Placement.PiggyShot > 0)
 				{
@@ -1190,8 +1190,8 @@ public partial class GUIMaster : MonoBehaviour
 					{
 						this.WagonsToShowEndGame[GameMemory.LastWagonUsed].SetActive(true);
 					}
-					this.CurrentlyIngame = false;
-					this.CurrentlyEndGameMenu = true;
+					CurrentlyIngame = false;
+					CurrentlyEndGameMenu = true;
 					this.MissionCheckEndGame();
 					Placement.blockbangstatic = 0.015f;
 					this.GameMemoryController.GetComponent<Placement>().ExplodeBlocks();
@@ -1208,7 +1208,7 @@ public partial class GUIMaster : MonoBehaviour
 					this.GameOverStar3.SetActive(false);
 					this.GameOverStar4.SetActive(false);
 					this.GameOverStar5.SetActive(false);
-					this.ReadyToClickAgain = true;
+					ReadyToClickAgain = true;
 					if (GameMemory.CurrentLeague == 2)
 					{
 						this.LeagueSpriteEndGame.spriteName = "League 2";
@@ -1432,12 +1432,12 @@ public partial class GUIMaster : MonoBehaviour
 				GameMemory.CowCoinsInCurrentRound = 0;
 				this.CameraFor3D.enabled = true;
 				this.CameraFor3D.gameObject.SetActive(true);
-				this.CurrentlyIngame = false;
-				this.CurrentlyEndGameMenu = true;
+				CurrentlyIngame = false;
+				CurrentlyEndGameMenu = true;
 				this.MissionCheckEndGame();
-				if (this.TalkingSheep.SheepOut || this.TalkingSheep.SheepOn)
+				if (TalkingSheep.SheepOut || TalkingSheep.SheepOn)
 				{
-					this.TalkingSheep.SendSheepAwayInstantly();
+					TalkingSheep.SendSheepAwayInstantly();
 				}
 				if (GameMemory.DailyCompleted == 1 && CheckingBlocks.DailyWon)
 				{
@@ -1497,9 +1497,9 @@ public partial class GUIMaster : MonoBehaviour
 			}
 			else if (MenuToOpen == GUIMaster.Menus.OpenStockZapper)
 			{
-				if (this.TalkingSheep.SheepOut || this.TalkingSheep.SheepOn)
+				if (TalkingSheep.SheepOut || TalkingSheep.SheepOn)
 				{
-					this.TalkingSheep.SendSheepAwayInstantly();
+					TalkingSheep.SendSheepAwayInstantly();
 				}
 				this.MovementToUse.MainCam.enabled = true;
 				this.InGameHUD.SetActive(false);
@@ -1507,9 +1507,9 @@ public partial class GUIMaster : MonoBehaviour
 			}
 			else if (MenuToOpen == GUIMaster.Menus.OpenStockPower)
 			{
-				if (this.TalkingSheep.SheepOut || this.TalkingSheep.SheepOn)
+				if (TalkingSheep.SheepOut || TalkingSheep.SheepOn)
 				{
-					this.TalkingSheep.SendSheepAwayInstantly();
+					TalkingSheep.SendSheepAwayInstantly();
 				}
 				this.MovementToUse.MainCam.enabled = true;
 				this.InGameHUD.SetActive(false);

@@ -227,7 +227,7 @@ public class Placement : MonoBehaviour
                         G.GetComponent<CowSpawner>().Cow.GetComponent<RocketCowHolder>().RC.rigidbody.isKinematic = false;
 
                     }
-                    else if (G.GetComponent<CowSpawner>().ThisCow == CowSpawner.CowType.GreenCow)
+                    else if (G.GetComponent<CowSpawner>().ThisCow == CowSpawner.CowType.DefaultCow)
                     {
                         G.GetComponent<CowSpawner>().Cow.GetComponent<CowDHolder>().ChildCow.rigidbody.isKinematic = false;
                     }

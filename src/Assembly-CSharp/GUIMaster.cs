@@ -267,8 +267,8 @@ public partial class GUIMaster : MonoBehaviour
 	public void LikeOBDARIXOnFB ()
 	{	
 		if (GameMemory.ACFBLiked == 0 && Loads.HasInternet == true) {
-			PreOBDARIXFBLike.SetActive (false);
-			PostOBDARIXFBLike.SetActive (true);
+			PreALLCAPSFBLike.SetActive (false);
+			PostALLCAPSFBLike.SetActive (true);
 			GameMemory.ACFBLiked = 1;
 			Prime31.P31Prefs.setInt ("ACFBLiked", 1);
 			if (checkPackageAppIsPresent ("com.facebook.katana")) {

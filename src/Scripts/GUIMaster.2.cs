@@ -29,7 +29,19 @@ public partial class GUIMaster : MonoBehaviour
 		RankUp,
 		GOGChoser,
 		GOGGems,
-		GOGGold
+		GOGGold,
+		MainMenu,
+		InGame,
+		PauseMenu,
+		AboutUs,
+		StandardOptions,
+		Languages,
+		Rate,
+		Briefing,
+		RankStage,
+		Gos,
+		PauseToQuit,
+		PiggyBank
 	}
 
 	public struct MissionParameters

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ArabicSupport;
 using Prime31;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 public partial class GUIMaster : MonoBehaviour {
 	public  int Tier1GemPack;
@@ -587,31 +583,6 @@ public partial class GUIMaster : MonoBehaviour {
 	public UILabel VoucherInputLabel;
 	public UIInput VoucherInputField;
 
-	public enum Menus
-	{
-		MainMenu,
-		InGame,
-		PauseMenu,
-		Shop,
-		Store,
-		Sheep,
-		Wagon,
-		Friends,
-		Options,
-		AboutUs,
-		StandardOptions,
-		Languages,
-		Rate,
-		Adventure,
-		Daily,
-		FreeGold,
-		Briefing,
-		RankStage,
-		Gos,
-		PauseToQuit,
-		PiggyBank}
-	
-	;
 
 	public List<Menus> ListOfMenusOpened = new List<Menus>();
 	

@@ -20,6 +20,12 @@ namespace Prime31
 			Engine.OnReset(() => { payNext = false; owned.Clear(); });
 		}
 
+		/// <summary>Starts billing: the store answers that billing is supported.</summary>
+		public static void init(string publicKey)
+		{
+			Engine.Later(() => GoogleIABManager.BillingSupported());
+		}
+
 		/// <summary>Test hook: the next purchase is paid and succeeds; nothing else ever pays.</summary>
 		public static void PayNextPurchase() { payNext = true; }
 
@@ -51,9 +57,15 @@ namespace Prime31
 
 	public class GoogleIABManager : MonoBehaviour
 	{
+		public static event Action billingSupportedEvent;
 		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 		public static event Action<GooglePurchase> purchaseSucceededEvent;
 		public static event Action<string, int> purchaseFailedEvent;
+
+		internal static void BillingSupported()
+		{
+			if (billingSupportedEvent != null) billingSupportedEvent();
+		}
 
 		internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 		{

@@ -21,7 +21,7 @@ public class TrainPlow : MonoBehaviour {
             GameMemory.GMDrivenOver1Run++;
             GameMemory.GMPickupAll++;
             GameMemory.GMPickup1Run++;
-            if(coll.collider.GetComponent<PickUp>().ItemPickedUp==PickUp.ItemsToPickup.Gold) //if it's a gold bag
+            if(coll.collider.GetComponent<PickUp>().ItemPickedUp==PickUp.ItemsToPickup.gold) //if it's a gold bag
             {
                 int CoinAdded=100;
                 GameMemory.GMPickupGP++;

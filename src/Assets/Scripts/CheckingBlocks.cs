@@ -220,7 +220,7 @@ public class CheckingBlocks : MonoBehaviour {
 			if(GUIMaster.CurrentlyIngame){
 			   foreach( GameObject CheckCube in BlocksToCheck){
 					if(CheckCube == null){ 
-						return;
+						continue;
 					}
 					goalCubeD CubeXScript = CheckCube.GetComponent<goalCubeD>();
 					if(!CubeXScript.counted){

@@ -44,6 +44,7 @@ public class GameMemory : MonoBehaviour {
 	public static int MissionComplete1, MissionComplete2, MissionComplete3;
 	public static int[] MSComp = new int[3];
 	public static string MST1, MST2, MST3, MST4, MST5, MST6;
+	public static Missionsets.MissionTypes Mission1Type, Mission2Type, Mission3Type, Mission4Type, Mission5Type, Mission6Type;
 	public static int L4M0, L4M1, L4M2, L4M3, L4M4, L4M5, L4M6, L4M7, L4M8, L4M9, L4M10, L4M11, L4M12, L4M13, L4M14, L4M15, L4M16, L4M17, L4M18,
 		L4M19, L4M20, L4M21, L4M22, L4M23, L4M24, L4M25, L4M26, L4M27, L4M28, L4M29, L4M30, L4M31, L4M32, L4M33, L4M34, L4M35, L4M36;
 	// How often each mission type was handed out
@@ -462,5 +463,10 @@ public class GameMemory : MonoBehaviour {
 	public static void SETFBID()
 	{
 		Save("MEID", "MENAME", "Firstname", "MePICLink", "MEDEVICE");
+	}
+
+	public static void EnableANDBilling()
+	{
+		GoogleIAB.init(AndroidBuy.PublicKey);
 	}
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Prime31;
-using AssemblyCSharp;
 using UnityEngine.Advertisements;
 
 public partial class GUIMaster : MonoBehaviour

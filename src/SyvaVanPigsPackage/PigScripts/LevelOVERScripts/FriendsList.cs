@@ -63,9 +63,9 @@ public class FriendList : MonoBehaviour
 	private IEnumerator register(WWW w)
 	{
 		yield return w;
+		ScoreToReceive = 0;
 		if (w.error == null)
 		{
-			ScoreToReceive = 0;
 			
 			if (w.text != null && !w.text.Equals(string.Empty))
 			{
@@ -426,7 +426,7 @@ public class FriendList : MonoBehaviour
 			}
 			else
 			{
-				ImAloneObj.SetActive(false);
+				ImAloneObj.SetActive(true);
 				loadingP.SetActive(false);
 			}
 		}
