@@ -41,10 +41,11 @@ public class GameMemoryTests
 		Assert.Equal(1, GameMemory.GoldDoubleBought);
 		Assert.Equal(1, GameMemory.SOUNDSTATE);
 		Assert.Equal(1, GameMemory.TUTORIALENABLED);
-		Assert.Equal(1, P31Prefs.getInt("FirstStartUp"));
 		Assert.Equal("Fluffy", GameMemory.WhichSheep);
-		Assert.All(new[] { GameMemory.MST1, GameMemory.MST2, GameMemory.MST3 }, m => Assert.NotEqual("Null", m));
-		Assert.True(GameMemory.MissionANeeded1 > 0 && GameMemory.MissionANeeded2 > 0 && GameMemory.MissionANeeded3 > 0);
+		Assert.Equal(0, P31Prefs.getInt("FirstStartUp"));
+		Assert.Equal(new[] { GameMemory.MST1, GameMemory.MST2, GameMemory.MST3 }, Missionsets.GetMissions().Select(m => m.ToString()));
+		Assert.Equal("Null", GameMemory.Mission6Type.ToString());
+		Assert.True(Missionsets.AmountNeeded.All(a => a > 0));
 	}
 
 	[Theory]

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Level 1, the game: the main menu, the ring, the runs.
-public static class Level1 {
+public static partial class Level1 {
 
 	// The daily schedule FillDailyList drew in the editor: the module and the vehicle of each of the 400 days.
 	const string DailyModules =
@@ -47,6 +47,27 @@ public static class Level1 {
 			daily.EntriesForDailies[i].ModuleChosenForThisDay = int.Parse(modules[i]);
 			daily.EntriesForDailies[i].WagonChosenToPlay = (RandomDailyList.WagonChosenDaily)(DailyWagons[i] - '0');
 		}
+
+		central.AddComponent<Placement>();
+		central.AddComponent<CheckingBlocks>();
+		central.AddComponent<Missionsets>();
+		central.AddComponent<CowMasterList>();
+		central.AddComponent<TrackPlacement>();
+		central.AddComponent<DailyTimer>();
+
+		BuildMenus();
+
+		new GameObject("Ads").AddComponent<AdsScript>();
+		GameObject preItemLoad = new GameObject("PreItemLoad");
+		preItemLoad.AddComponent<AndroidBuy>();
+		preItemLoad.AddComponent<StoreKitEL>();
+		GameObject services = new GameObject("Services");
+		services.AddComponent<AndroidGCL>();
+		services.AddComponent<GoogleCloudMessagingEventListener>();
+		services.AddComponent<FBListener>();
+		services.AddComponent<FBGuiManage>();
+
+		BuildRing();
 
 		GameObject musicObject = new GameObject("Music");
 		Music music = musicObject.AddComponent<Music>();

@@ -30,4 +30,16 @@ public static class SceneParts {
 		label.text = text;
 		return label;
 	}
+
+	// Labels the code translates: for each named field of the owner, a child of that name with a UILabel and I2's Localize.
+	public static void LocalizedLabels(Component owner, params string[] fields)
+	{
+		foreach (string field in fields)
+		{
+			UILabel label = Label(owner.gameObject, field, "");
+			label.gameObject.AddComponent<I2.Loc.Localize>();
+			System.Reflection.FieldInfo info = owner.GetType().GetField(field);
+			info.SetValue(owner, info.FieldType == typeof(GameObject) ? (object)label.gameObject : label);
+		}
+	}
 }
