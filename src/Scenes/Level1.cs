@@ -69,6 +69,18 @@ public static partial class Level1 {
 
 		BuildRing();
 
+		// The daily modules Resources.Load finds as "Special/[Special]N", with the balls each vehicle gets.
+		for (int n = 1; n <= 100; n++)
+		{
+			DailyModuleInfo module = Engine.Prefab("[Special]" + n).AddComponent<DailyModuleInfo>();
+			module.BallAmoutOL = 3 + n % 3;
+			module.BallAmoutFE = 3 + n % 3;
+			module.BallAmountRB = 4 + n % 3;
+			module.BallAmountBH = 4 + n % 3;
+			module.BallAmountJ = 5 + n % 3;
+			Engine.AddResource("Special/[Special]" + n, module.gameObject);
+		}
+
 		GameObject musicObject = new GameObject("Music");
 		Music music = musicObject.AddComponent<Music>();
 		music.MusicPlayer = musicObject.AddComponent<AudioSource>();

@@ -110,7 +110,7 @@ public class GameMemory : MonoBehaviour {
 	static IEnumerable<FieldInfo> SavedFields()
 	{
 		foreach (FieldInfo Field in typeof(GameMemory).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
-			if ((Field.FieldType == typeof(int) || Field.FieldType == typeof(string)) && !Field.IsNotSerialized && !Field.IsInitOnly && !Field.IsLiteral)
+			if ((Field.FieldType == typeof(int) || Field.FieldType == typeof(string)) && !Field.IsDefined(typeof(NonSerializedAttribute), false) && !Field.IsInitOnly && !Field.IsLiteral)
 				yield return Field;
 	}
 
