@@ -50,7 +50,7 @@ public static partial class Level1 {
 
 		central.AddComponent<Placement>();
 		central.AddComponent<CheckingBlocks>();
-		central.AddComponent<Missionsets>();
+		BuildMissions(central.AddComponent<Missionsets>());
 		central.AddComponent<CowMasterList>();
 		central.AddComponent<TrackPlacement>();
 		central.AddComponent<DailyTimer>();
