@@ -103,5 +103,16 @@ public static partial class Level1 {
 			sounds.EffectSources[i] = SceneParts.Child(soundsObject, effects[i]).AddComponent<AudioSource>();
 			sounds.EffectSources[i].clip = new AudioClip(effects[i], 1f);
 		}
+
+		// The parts of the scene each group of screens adds (the other Level1 files).
+		BuildShopAndGarages();
+		BuildRun();
+		BuildServices();
+		BuildProgression();
 	}
+
+	static partial void BuildShopAndGarages();
+	static partial void BuildRun();
+	static partial void BuildServices();
+	static partial void BuildProgression();
 }
