@@ -104,10 +104,15 @@ public static partial class Level1 {
 		talk.SheepsToTalk = new GameObject[SheepNames.Length];
 		for (int i = 0; i < SheepNames.Length; i++)
 			talk.SheepsToTalk[i] = SceneParts.Sprite(talk.SheepHolderObj, SheepNames[i], "TalkingSheep_" + SheepNames[i]).gameObject;
-		// Each case of each sheep: its hint terms in the language table, "Talk/<case>1".."3".
+		// The sheep share their hint lines for each case ("Talk/Intro1".."3"); the perk lines are their own.
 		foreach (System.Reflection.FieldInfo lines in typeof(TalkingSheep).GetFields())
-			if (lines.FieldType == typeof(string[]))
-				lines.SetValue(talk, new string[] { "Talk/" + lines.Name + "1", "Talk/" + lines.Name + "2", "Talk/" + lines.Name + "3" });
+			if (lines.FieldType == typeof(string[]) && lines.Name.EndsWith("Perk"))
+				lines.SetValue(talk, new string[] { "Talk/" + lines.Name });
+			else if (lines.FieldType == typeof(string[]))
+			{
+				string talkCase = lines.Name.Substring(lines.Name.IndexOfAny("ACIZ".ToCharArray(), 1));
+				lines.SetValue(talk, new string[] { "Talk/" + talkCase + "1", "Talk/" + talkCase + "2", "Talk/" + talkCase + "3" });
+			}
 			else if (lines.FieldType == typeof(string))
 				lines.SetValue(talk, "Talk/" + lines.Name);
 

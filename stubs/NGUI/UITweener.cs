@@ -1,12 +1,14 @@
 // Stand-in for NGUI's tweens (UITweener, TweenScale, TweenPosition, TweenAlpha, TweenColor): while
 // enabled, a tween waits its delay, then runs its value from `from` to `to` (or back) over its
-// duration in real time, and disables itself at the end.
+// duration in real time, and disables itself at the end, telling eventReceiver (callWhenFinished).
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
 	public float delay;
 	public float duration = 1f;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
 	float factor;
 	bool forward = true;
 	bool delayDone;
@@ -47,7 +49,9 @@ public abstract class UITweener : MonoBehaviour
 		float change = duration > 0f ? step / duration : 1f;
 		factor = Mathf.Clamp01(factor + (forward ? change : -change));
 		Sample(factor);
-		if (forward ? factor >= 1f : factor <= 0f) enabled = false;
+		if (forward ? factor < 1f : factor > 0f) return;
+		enabled = false;
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this);
 	}
 }
 

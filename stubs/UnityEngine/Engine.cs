@@ -182,6 +182,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
 					Type t = f.FieldType;
+					if (f.DeclaringType.Assembly == typeof(Engine).Assembly) continue;
 					if (!(t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) || !ReferenceEquals(f.GetValue(c), null)) continue;
 					if (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) continue;
 					if (t.Assembly != typeof(Engine).Assembly)
