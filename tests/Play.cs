@@ -25,6 +25,10 @@ static class Play
 	// Loads a level again on what the prefs hold, as a new start of the game does.
 	public static void Load(int level)
 	{
+		// A new start of the game is a new process: what lasts one run starts empty.
+		foreach (System.Reflection.FieldInfo f in typeof(GameMemory).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+			if (f.IsDefined(typeof(NonSerializedAttribute), false))
+				f.SetValue(null, 0);
 		Engine.Reset();
 		PlayerPrefs.Reload();
 		Engine.LoadLevel(level);

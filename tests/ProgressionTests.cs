@@ -32,4 +32,108 @@ public class ProgressionTests
 		Engine.Run(6f);
 		Assert.Null(GameObject.Find("Panel InfobarMission1"));
 	}
+
+	static void ClaimFirstMissionAt(int rank)
+	{
+		FreshWithoutTutorial();
+		for (int i = 1; i < rank; i++)
+			GameMemory.MissionAdvance();
+		GameMemory.CurrentStars = 4;
+		GameMemory.GMWoodToppled += GameMemory.MissionANeeded1;
+		Engine.Run(4f);
+		Central.SendMessage("ClaimMission1");
+		Play.Find("Camera").SendMessage("ClaimMission1");
+		Engine.Run(1f);
+	}
+
+	[Fact]
+	public void TheFifthStarRanksUpOnTheRankUpScreen()
+	{
+		ClaimFirstMissionAt(4);
+		Play.Find("GameRankUp");
+		Assert.Equal(5, GameMemory.CurrentMissionLvl);
+		Assert.Equal(2, GameMemory.CurrentLeague);
+		Assert.Equal(0, GameMemory.CurrentStars);
+	}
+
+	[Fact]
+	public void FromRankFiftyTheFifthStarGivesAGoldenPiggy()
+	{
+		ClaimFirstMissionAt(50);
+		Assert.Null(GameObject.Find("GameRankUp"));
+		Play.Find("PiggyBankPanel");
+		Assert.True(BreakPig.IsGolden);
+		Assert.Equal(50, GameMemory.CurrentMissionLvl);
+	}
+
+	[Fact]
+	public void SkippingAMissionCostsGemsByRankAndStarsOrStartsBuyingThem()
+	{
+		FreshWithoutTutorial();
+		GameMemory.MissionAdvance();
+		int stars = GameMemory.StarsByMis2;
+		GameMemory.FoundBug(Prices.Sskipmissioncost * 2 * stars);
+		Central.SendMessage("SkipClaimMission2");
+		Assert.Equal(0, GameMemory.BugsFound());
+		Assert.Equal(stars, GameMemory.CurrentStars);
+		Assert.NotEqual(Missionsets.MissionTypes.ShotsFired, Missionsets.GetMissions()[1]);
+
+		Central.SendMessage("SkipClaimMission3");
+		Assert.True(AndroidBuy.Await);
+		Play.Find("PurchaseTimer");
+		Engine.Run(0.1f);
+		Assert.False(AndroidBuy.Await);
+		Assert.Equal(0, GameMemory.BugsFound());
+	}
+
+	static readonly string[] DailyPictures = { "WagonPic", "TrainPic", "CarPic", "TankPic", "JuggaPic" };
+
+	[Fact]
+	public void TheDailyShowsTodaysVehicleShotsAndCalendar()
+	{
+		Play.Fresh(1);
+		Central.SendMessage("retryGetTime");
+		RandomDailyList.DailyEntry today = Central.GetComponent<RandomDailyList>().EntriesForDailies[GameMemory.CurrentDailyDay];
+		Play.Find("Camera").SendMessage("OpenDaily");
+		Play.Find(DailyPictures[(int)today.WagonChosenToPlay]);
+		Assert.Single(DailyPictures, p => GameObject.Find(p) != null);
+		Assert.Equal(Placement.ReadDaily().ToString(), Play.Find("AmountOfDailyShots").GetComponent<UILabel>().text);
+		Assert.Equal(LocalizationManager.GetTermTranslation("Menu/DailyPuzzle/Today"), Play.Find("Camera").GetComponent<GUIMaster>().DailyDayLabels[0].text);
+
+		GameMemory.DailyAdvance();
+		Play.Find("Camera").SendMessage("CloseLastOpenMenu");
+		Play.Find("Camera").SendMessage("OpenDaily");
+		Play.Find("DailyCompleted");
+		Assert.Equal(LocalizationManager.GetTermTranslation("Menu/DailyPuzzle/Daily Completed"), Play.Find("Camera").GetComponent<GUIMaster>().DailyDayLabels[0].text);
+	}
+
+	[Theory]
+	[InlineData(1, 1, 3)]
+	[InlineData(1, 0, 0)]
+	[InlineData(2, 1, 0)]
+	public void ANewDayKeepsTheStreakOnlyAfterYesterdaysWin(int daysAgo, int completed, int streak)
+	{
+		Play.Fresh(1);
+		Central.SendMessage("retryGetTime");
+		int today = Prime31.P31Prefs.getInt("LastDailyDay");
+		Prime31.P31Prefs.setInt("LastDailyDay", today - daysAgo);
+		Prime31.P31Prefs.setInt("DailyCompleted", completed);
+		Prime31.P31Prefs.setInt("DailyLvl", 3);
+		Play.Load(1);
+		Central.SendMessage("retryGetTime");
+		Assert.Equal(streak, GameMemory.DailyLvl);
+		Assert.Equal(0, GameMemory.DailyCompleted);
+	}
+
+	[Fact]
+	public void TheDailyToolForcesADay()
+	{
+		Play.Fresh(1);
+		DailyChangerTool tool = Central.GetComponent<DailyChangerTool>();
+		tool.DailyNumberToTry = 123;
+		tool.ChangeDaily = true;
+		Engine.Frame();
+		Assert.Equal(123, GameMemory.CurrentDailyDay);
+		Assert.False(tool.ChangeDaily);
+	}
 }
