@@ -136,4 +136,60 @@ public class ProgressionTests
 		Assert.Equal(123, GameMemory.CurrentDailyDay);
 		Assert.False(tool.ChangeDaily);
 	}
+
+	[Fact]
+	public void TheTutorialOverlayWalksThroughItsFiveStepsAndItsPopups()
+	{
+		Play.Fresh(1);
+		GameObject cam = Play.Find("Camera");
+		Tutorial.StartTut();
+		Play.Find("G1");
+		Play.Find("BG");
+		cam.SendMessage("ClickStart");
+		UILabel steps = cam.GetComponent<Tutorial>().Steps;
+		Assert.EndsWith("1/5", steps.text);
+		string[] clicks = { "Panel2Click", "Panel3Click", "Panel4Click", "Panel5Click" };
+		for (int i = 0; i < clicks.Length; i++)
+		{
+			cam.SendMessage(clicks[i]);
+			Engine.Run(0.5f);
+			Assert.EndsWith((i + 2) + "/5", steps.text);
+		}
+		cam.SendMessage("Panel6Click");
+		Engine.Run(0.5f);
+		Play.Find("G7");
+		Assert.Null(GameObject.Find("StepsObj"));
+		cam.SendMessage("Panel7Click");
+		Engine.Run(1.5f);
+		Assert.Null(GameObject.Find("G7"));
+		Assert.Null(GameObject.Find("BG"));
+
+		Tutorial.FailLevel();
+		Play.Find("FailPopup");
+		cam.SendMessage("FailLevelClickSend");
+		Engine.Run(0.5f);
+		Assert.Null(GameObject.Find("FailPopup"));
+		Tutorial.Succeed();
+		Play.Find("SuccessPopup");
+		Assert.False(Tutorial.TutorialOn);
+		Tutorial.SucceedClick();
+		Engine.Run(0.5f);
+		Assert.Null(GameObject.Find("SuccessPopup"));
+	}
+
+	[Fact]
+	public void TheSheepTalksAndLeavesAndABannerSlidesInAndOut()
+	{
+		Play.Fresh(1);
+		TalkingSheep.SendSheepAwayInstantly();
+		TalkingSheep.SendSheepIn(TalkingSheep.TalkCases.Commend);
+		Play.Find("TalkingSheep");
+		string said = Play.Find("SpeechText").GetComponent<UILabel>().text;
+		Assert.Contains(said, new[] { 1, 2, 3 }.Select(i => LocalizationManager.GetTermTranslation("Talk/Commend" + i)));
+		Missionsets.NoticePig();
+		Play.Find("Panel Piggy1");
+		Engine.Run(9f);
+		Assert.Null(GameObject.Find("TalkingSheep"));
+		Assert.Null(GameObject.Find("Panel Piggy1"));
+	}
 }
