@@ -45,7 +45,7 @@ static class Program
 				Engine.Run(float.Parse(w[1]));
 				return;
 			case "show":
-				if (w.Length > 1) Show(Find(w[1]).transform, 0);
+				if (w.Length > 1) Show(Find(string.Join(" ", w, 1, w.Length - 1)).transform, 0);
 				else foreach (GameObject root in Engine.Roots) if (root.activeSelf) Show(root.transform, 0);
 				return;
 			case "tap":

@@ -55,6 +55,14 @@ public static partial class Level1 {
 		gui.AboutUsPanel = SceneParts.Child(gui.OptionsPanel, "AboutUsPanel", false);
 		gui.LanguagesPanel = SceneParts.Child(gui.OptionsPanel, "LanguagesPanel", false);
 		gui.VoucherSend = SceneParts.Child(gui.OptionsPanel, "VoucherSend", false);
+		gui.MusicOnOff = Toggle(gui.StandardOptionsPanel, "MusicOnOff", cam, "ToggleMusic");
+		gui.FlyWingMusic = SceneParts.Sprite(gui.MusicOnOff.gameObject, "FlyWingMusic", "Toggle_On");
+		gui.DailyPushOnOff = Toggle(gui.StandardOptionsPanel, "DailyPushOnOff", cam, "TogglePush");
+		gui.FlyWingPush = SceneParts.Sprite(gui.DailyPushOnOff.gameObject, "FlyWingPush", "Toggle_On");
+		gui.GameSlider = SceneParts.Child(gui.StandardOptionsPanel, "GameSlider").AddComponent<UISlider>();
+		string[] languages = { "English", "Danish", "Deutch", "Spanish", "French", "Greek", "Itali", "Portu", "Chinese", "Hebrew", "Russian", "Taiwan" };
+		foreach (string language in languages)
+			typeof(GUIMaster).GetField(language + "LangButton").SetValue(gui, SceneParts.Sprite(gui.LanguagesPanel, language + "LangButton", "Panel_white"));
 		gui.RatePanel = SceneParts.Child(cam, "RatePanel", false);
 		gui.AdventurePanel = SceneParts.Child(cam, "AdventurePanel", false);
 		gui.DailyPanel = SceneParts.Child(cam, "DailyPanel", false);
@@ -87,6 +95,8 @@ public static partial class Level1 {
 		gui.GameStageClearPerfect = SceneParts.Child(inGame, "GameStageClearPerfect", false);
 		gui.PanelStockZapper = SceneParts.Child(inGame, "PanelStockZapper", false);
 		gui.PanelStockPower = SceneParts.Child(inGame, "PanelStockPower", false);
+		gui.MusicOnOffInGame = Toggle(gui.GameOptions, "MusicOnOffInGame", cam, "ToggleMusicInGame");
+		gui.FlyWingMusicInGame = SceneParts.Sprite(gui.MusicOnOffInGame.gameObject, "FlyWingMusicInGame", "Toggle_On");
 
 		SceneParts.LocalizedLabels(gui, "MissionProgressHeader1", "MissionProgressHeader2", "MissionProgressHeader3",
 			"MissionProgressDescription1", "MissionProgressDescription2", "MissionProgressDescription3",
@@ -133,5 +143,76 @@ public static partial class Level1 {
 		gui.SheepsToShowEndGame = new GameObject[SheepNames.Length];
 		for (int i = 0; i < SheepNames.Length; i++)
 			gui.SheepsToShowEndGame[i] = SceneParts.Child(gui.GameRankUp, SheepNames[i], false);
+	}
+
+	// An NGUI toggle: it tells the receiver when it starts and when it is tapped.
+	static UIToggle Toggle(GameObject parent, string name, GameObject receiver, string functionName)
+	{
+		UIToggle toggle = SceneParts.Child(parent, name).AddComponent<UIToggle>();
+		toggle.eventReceiver = receiver;
+		toggle.functionName = functionName;
+		return toggle;
+	}
+
+	// The menu scene: the chosen vehicle turning round the ring while the menu shows; the small UI behaviours
+	// where the scene holds them; the capture camera.
+	static void BuildMainMenu()
+	{
+		GameObject cam = GameObject.Find("Camera");
+		GUIMaster gui = cam.GetComponent<GUIMaster>();
+		GUIMaster.Speed = 10f;
+		gui.WagonToMoveMenu = GameObject.Find("Player");
+
+		foreach (GameObject side in new GameObject[] { gui.LeftShopMenu, gui.RightShopMenu, gui.ButtomShopMenu })
+		{
+			AnchorAnimation slide = side.AddComponent<AnchorAnimation>();
+			slide.TWP = Tween<TweenPosition>(side, 0.4f);
+			slide.TWP.from = new Vector3(0, -300, 0);
+		}
+		foreach (GameObject panel in new GameObject[] { gui.ShopPanel, gui.SheepPanel, gui.WagonPanel, gui.FriendsPanel, gui.OptionsPanel, gui.DailyPanel, gui.AdventurePanel })
+		{
+			OnEnableTween pop = panel.AddComponent<OnEnableTween>();
+			pop.TTS = Tween<TweenScale>(panel, 0.25f);
+			pop.TTS.from = new Vector3(0.8f, 0.8f, 1f);
+		}
+		string[] briefingStars = { "BreifingStar1", "BreifingStar2", "BreifingStar3", "BreifingStar4", "BreifingStar5" };
+		foreach (string star in briefingStars)
+		{
+			GameObject starObject = SceneParts.Sprite(gui.BreifingPanel, star, "Star").gameObject;
+			typeof(GUIMaster).GetField(star).SetValue(gui, starObject);
+			Play1TweenStar twinkle = starObject.AddComponent<Play1TweenStar>();
+			Finish(Tween<TweenScale>(starObject, 0.3f), starObject, "PlaySecond");
+			twinkle.TWS = Tween<TweenScale>(starObject, 0.2f);
+			twinkle.TWS.to = new Vector3(1.2f, 1.2f, 1f);
+		}
+		gui.AdventureSpring = SceneParts.Child(gui.AdventurePanel, "AdventureSpring").AddComponent<SpringPanel>();
+		gui.AdventureSpring.gameObject.AddComponent<PanelSpringToSelected>().SpringToThisPos = new Vector3(-400, 0, 0);
+		GameObject popText = SceneParts.Child(gui.InGameHUD, "PopText");
+		PopTextTween popper = popText.AddComponent<PopTextTween>();
+		popper.TextToPop = SceneParts.Label(popText, "PopTextLabel", "");
+		popper.TSN = Tween<TweenScale>(popper.TextToPop.gameObject, 0.3f);
+		popper.TSN.from = Vector3.zero;
+		TextPopScript praise = cam.GetComponent<TextPopScript>();
+		praise.CamToUse = cam;
+		string[] praises = { "Nice", "Great", "Amazing" };
+		praise.ValuesToShow = new GameObject[praises.Length];
+		for (int i = 0; i < praises.Length; i++)
+		{
+			praise.ValuesToShow[i] = SceneParts.Label(cam, praises[i], praises[i] + "!").gameObject;
+			praise.ValuesToShow[i].AddComponent<TextPopping>();
+			praise.ValuesToShow[i].SetActive(false);
+		}
+		PlaySound click = gui.LetsPlay.AddComponent<PlaySound>();
+		click.OwnSource = gui.LetsPlay.AddComponent<AudioSource>();
+		click.OwnAudio = new AudioClip("ButtonClick", 0.3f);
+		gui.PurchaseTimer.AddComponent<Checkdd>();
+		SceneParts.Child(gui.GameRankUp, "RankScroll").AddComponent<PRRankScroll>();
+
+		GameObject capture = new GameObject("CaptureCamera");
+		capture.AddComponent<Camera>();
+		capture.AddComponent<AudioListener>().enabled = false;
+		PRSCRIPT tool = capture.AddComponent<PRSCRIPT>();
+		tool.GuiToDisable = new GameObject[] { gui.MainMenuHolder, gui.InGameHolder };
+		tool.Num = gui.ButtomShopMenu;
 	}
 }

@@ -68,6 +68,7 @@ public static partial class Level1 {
 		services.AddComponent<FBGuiManage>();
 
 		BuildRing();
+		BuildMainMenu();
 
 		// The daily modules Resources.Load finds as "Special/[Special]N", with the balls each vehicle gets.
 		for (int n = 1; n <= 100; n++)

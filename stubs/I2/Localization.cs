@@ -17,6 +17,11 @@ namespace I2.Loc
 		static Dictionary<string, string[]> terms;
 		static int current;
 
+		static LocalizationManager()
+		{
+			Engine.OnReset(() => languages = null);
+		}
+
 		static void Load()
 		{
 			if (languages != null) return;

@@ -1,10 +1,17 @@
 // Stand-in for NGUI's controls (UIToggle, UISlider, UIInput, UIPanel): they keep the values the game
-// sets on them.
+// sets on them; a toggle tells its receiver (functionName) when it starts, as NGUI does.
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
 	public bool startsActive;
+	public GameObject eventReceiver;
+	public string functionName;
+
+	void Start()
+	{
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName);
+	}
 }
 
 public class UISlider : MonoBehaviour
