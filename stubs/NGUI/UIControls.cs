@@ -1,5 +1,5 @@
 // Stand-in for NGUI's controls (UIToggle, UISlider, UIInput, UIPanel): they keep the values the game
-// sets on them.
+// sets on them; an input also takes the text typed into it.
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
@@ -20,6 +20,9 @@ public class UIInput : MonoBehaviour
 	public string savedAs;
 
 	public string value { get; set; } = "";
+
+	// The phone's keyboard: text typed into the field (the host's "tap FIELD Type TEXT").
+	void Type(string text) { value += text; }
 }
 
 public class UIPanel : MonoBehaviour

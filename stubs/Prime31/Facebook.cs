@@ -1,8 +1,8 @@
 // Stand-in for Prime31's Facebook plug-in (FacebookAndroid, Facebook, FacebookManager and its
 // events, FacebookMeResult): one stand-in user with three friends who play the game. Login opens
 // the session on a later frame; "me" and the friends list are answered on a later frame while the
-// session is open; the share and invite dialogs report success. Pictures live on Facebook's
-// servers, which this phone can't reach.
+// session is open; the share and invite dialogs print what they show and report success. Pictures
+// live on Facebook's servers, which this phone can't reach.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,12 +50,14 @@ namespace Prime31
 
 		public static void showFacebookShareDialog(Dictionary<string, object> parameters)
 		{
+			Debug.Log("Facebook share dialog: {" + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)) + "}");
 			string postId = Facebook.Me.id + "_" + ++posts;
 			Engine.Later(() => FacebookManager.ShareDialogSucceeded(postId));
 		}
 
 		public static void showAppInviteDialog(string appLinkUrl, string previewImageUrl)
 		{
+			Debug.Log("Facebook invite dialog: " + appLinkUrl);
 			Engine.Later(FacebookManager.AppInviteSucceeded);
 		}
 	}

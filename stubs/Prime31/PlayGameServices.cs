@@ -1,7 +1,9 @@
 // Stand-in for Prime31's Play Game Services plug-in (PlayGameServices, GPGManager and its events,
 // the GPG* result classes): signing in succeeds on a later frame; once signed in, achievements and
-// scores report success; snapshots are kept by name in memory and loaded back. The licence check
-// always fails. Every answer comes through GPGManager's events on a later frame.
+// scores report success (a newly unlocked achievement shows its banner, printed); snapshots are kept
+// by name in memory and loaded back. The licence check always fails. Every answer comes through
+// GPGManager's events on a later frame. The player signs out in Play Games' own screens: the
+// "GPGManager" object the level holds gets the message userSignedOut.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -51,8 +53,14 @@ namespace Prime31
 		{
 			Engine.Later(() =>
 			{
-				if (signedIn) GPGManager.UnlockAchievementSucceeded(achId, unlocked.Add(achId));
-				else GPGManager.UnlockAchievementFailed(achId, NotSignedIn);
+				if (!signedIn)
+				{
+					GPGManager.UnlockAchievementFailed(achId, NotSignedIn);
+					return;
+				}
+				bool newlyUnlocked = unlocked.Add(achId);
+				if (newlyUnlocked && showsCompletionNotification) Debug.Log("Play Games: achievement unlocked " + achId);
+				GPGManager.UnlockAchievementSucceeded(achId, newlyUnlocked);
 			});
 		}
 
@@ -73,6 +81,8 @@ namespace Prime31
 				else GPGManager.SubmitScoreFailed(leaderboardId, NotSignedIn);
 			});
 		}
+
+		internal static void SignedOut() { signedIn = false; }
 
 		public static void showAchievements() { Debug.Log("Play Games: the achievements screen"); }
 
@@ -135,6 +145,13 @@ namespace Prime31
 		public static event Action<GPGQuest> questListLauncherAcceptedQuestEvent;
 		public static event Action<GPGQuestMilestone> questClaimedRewardsForQuestMilestoneEvent;
 		public static event Action<GPGQuest> questCompletedEvent;
+
+		// The phone's Play Games side: the player signed out in Play Games' own screens (the host's "tap GPGManager userSignedOut").
+		void userSignedOut()
+		{
+			PlayGameServices.SignedOut();
+			if (userSignedOutEvent != null) userSignedOutEvent();
+		}
 
 		internal static void AuthenticationSucceeded(string playerId) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(playerId); }
 		internal static void LicenseCheckFailed() { if (licenseCheckFailedEvent != null) licenseCheckFailedEvent(); }

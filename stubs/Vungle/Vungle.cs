@@ -1,5 +1,5 @@
 // Stand-in for the Vungle ads plug-in: an ad is playable a frame after init (adPlayableEvent), and a
-// played ad starts and is then watched to the end, each on a later frame.
+// played ad starts and is then watched to the end, each on a later frame. Each ad played is printed.
 using System;
 using UnityEngine;
 
@@ -36,6 +36,7 @@ public class Vungle
 	public static void playAd(bool incentivized, string user, int orientation)
 	{
 		if (!ready) return;
+		Debug.Log("Vungle: an ad, watched to the end");
 		Engine.Later(() =>
 		{
 			if (onAdStartedEvent != null) onAdStartedEvent();
