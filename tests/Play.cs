@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +14,21 @@ static class Play
 	{
 		Environment.SetEnvironmentVariable("BLOCKAMOK_PREFS", Path.Combine(Path.GetTempPath(), "blockamok-tests-" + Environment.ProcessId + ".prefs"));
 		Engine.Levels = BuildSettings.Levels;
+		foreach (Type type in typeof(GameMemory).Assembly.GetTypes())
+			if (!type.IsGenericTypeDefinition)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						FirstStatics.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+	}
+
+	static readonly List<KeyValuePair<FieldInfo, object>> FirstStatics = new List<KeyValuePair<FieldInfo, object>>();
+
+	// Collections are copied, so what a run adds to them is not kept.
+	static object Copy(object value)
+	{
+		if (value is Array array) return array.Clone();
+		if (value is System.Collections.ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+		return value;
 	}
 
 	public static void Fresh(int level)
@@ -25,10 +42,9 @@ static class Play
 	// Loads a level again on what the prefs hold, as a new start of the game does.
 	public static void Load(int level)
 	{
-		// A new start of the game is a new process: what lasts one run starts empty.
-		foreach (System.Reflection.FieldInfo f in typeof(GameMemory).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
-			if (f.IsDefined(typeof(NonSerializedAttribute), false))
-				f.SetValue(null, 0);
+		// A new start of the game is a new process: the game's statics start again from their first values.
+		foreach (KeyValuePair<FieldInfo, object> initial in FirstStatics)
+			initial.Key.SetValue(null, Copy(initial.Value));
 		Engine.Reset();
 		PlayerPrefs.Reload();
 		Engine.LoadLevel(level);

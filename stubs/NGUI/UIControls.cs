@@ -1,5 +1,6 @@
 // Stand-in for NGUI's controls (UIToggle, UISlider, UIInput, UIPanel): they keep the values the game
-// sets on them; a toggle tells its receiver (functionName) when it starts, as NGUI does.
+// sets on them; a toggle tells its receiver (functionName) when it starts, as NGUI does; an input
+// also takes the text typed into it.
 using UnityEngine;
 
 public class UIToggle : MonoBehaviour
@@ -27,6 +28,9 @@ public class UIInput : MonoBehaviour
 	public string savedAs;
 
 	public string value { get; set; } = "";
+
+	// The phone's keyboard: text typed into the field (the host's "tap FIELD Type TEXT").
+	void Type(string text) { value += text; }
 }
 
 public class UIPanel : MonoBehaviour
