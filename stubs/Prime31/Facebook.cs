@@ -51,6 +51,7 @@ namespace Prime31
 		public static void showFacebookShareDialog(Dictionary<string, object> parameters)
 		{
 			string postId = Facebook.Me.id + "_" + ++posts;
+			Debug.Log("Facebook share dialog: {" + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)) + "}");
 			Engine.Later(() => FacebookManager.ShareDialogSucceeded(postId));
 		}
 

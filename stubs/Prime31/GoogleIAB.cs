@@ -57,6 +57,11 @@ namespace Prime31
 
 	public class GoogleIABManager : MonoBehaviour
 	{
+		static GoogleIABManager()
+		{
+			Engine.OnReset(() => { billingSupportedEvent = null; queryInventorySucceededEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null; });
+		}
+
 		public static event Action billingSupportedEvent;
 		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 		public static event Action<GooglePurchase> purchaseSucceededEvent;

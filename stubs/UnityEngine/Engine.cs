@@ -249,14 +249,21 @@ namespace UnityEngine
 			foreach (Transform child in t.children) Collect(child, states);
 		}
 
+		// What the activations under way have told each object: an OnEnable that activates a child tells it at once, not twice.
+		static readonly Dictionary<GameObject, bool> told = new Dictionary<GameObject, bool>();
+		static int activating;
+
 		internal static void ApplyActivation(List<KeyValuePair<GameObject, bool>> before)
 		{
 			if (loading) return;
+			activating++;
 			foreach (KeyValuePair<GameObject, bool> state in before)
 			{
 				GameObject go = state.Key;
-				bool now = go.activeInHierarchy;
-				if (now == state.Value || go.destroyed) continue;
+				bool now = go.activeInHierarchy, was;
+				if (!told.TryGetValue(go, out was)) was = state.Value;
+				if (now == was || go.destroyed) continue;
+				told[go] = now;
 				if (now) Wake(go);
 				else
 				{
@@ -265,6 +272,7 @@ namespace UnityEngine
 					foreach (Coroutine r in routines) if (r.owner.owner == go) r.done = true;
 				}
 			}
+			if (--activating == 0) told.Clear();
 		}
 
 		internal static void Destroy(Object obj)

@@ -72,6 +72,9 @@ public class AndroidBuy : MonoBehaviour {
 		foreach (GooglePurchase purchase in purchases)
 			if (purchase.productId == "gdd2014" || purchase.productId == "adremove2014" || purchase.productId.StartsWith("ul"))
 				Grant(purchase.productId);
+		// The answer to restore purchases: the spinner it started stops.
+		if (Await)
+			MasterMenu.StopPurchaseTimer();
 	}
 
 	void purchaseSucceededEvent(GooglePurchase purchase)

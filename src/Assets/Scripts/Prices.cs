@@ -10,6 +10,9 @@ public class Prices : MonoBehaviour {
 	public int Powercost;
 	public int pigcost;
 	public int skipmissioncost;
+	// The garages' gold prices: the sheep Daisy, Clara Cupcake, Lambton, Woolsky and Thor; the train, the car and the tank.
+	public int GirlCost, CupCakeCost, ConstructCost, WoolskyCost, VikingCost;
+	public int TrainCost, CarCost, TankCost;
 
 	public static int SCowGoldStart;
 	public static int SCowGoldPerLevel;
@@ -28,5 +31,13 @@ public class Prices : MonoBehaviour {
 		SPowercost = Powercost;
 		Spigcost = pigcost;
 		Sskipmissioncost = skipmissioncost;
+		PanelSelecedChar.GirlCost = GirlCost;
+		PanelSelecedChar.CupCakeCost = CupCakeCost;
+		PanelSelecedChar.ConstructCost = ConstructCost;
+		PanelSelecedChar.WoolskyCost = WoolskyCost;
+		PanelSelecedChar.VikingCost = VikingCost;
+		PanelSelecedTest.TrainCost = TrainCost;
+		PanelSelecedTest.CarCost = CarCost;
+		PanelSelecedTest.TankCost = TankCost;
 	}
 }
