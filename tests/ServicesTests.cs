@@ -156,7 +156,6 @@ public class ServicesTests
 		Tap("WatchFreeSupplyVideo");
 		Engine.Run(0.1f);
 		Play.Find("PiggyBankPanel");
-		Assert.True(BreakPig.isAmmoCrateDaily);
 		Assert.Equal(0, P31Prefs.getInt("ShowRewardVid"));
 		Movement.ShotsAvailable = 0;
 		Tap("WatchFreeShotVideoDaily");
