@@ -8,17 +8,23 @@ public class RunTests
 	static GUIMaster Gui { get { return Play.Find("Camera").GetComponent<GUIMaster>(); } }
 	static Placement Stage { get { return Play.Find("GameCentral").GetComponent<Placement>(); } }
 
-	// A fresh install that has played the tutorial, on its main menu. The run statics start as in a new process.
-	static void AfterTutorial()
+	// A fresh install on its main menu, with the run statics as a new start of the game has them.
+	static void NewGame()
 	{
 		Play.Fresh(1);
-		GameMemory.TUTORIALENABLED = 0;
-		GameMemory.TutorialLevels = 0;
 		CheckingBlocks.PigOn = false;
 		Placement.PiggyShot = 0;
 		Placement.PlayDaily = false;
 		ProjActivation.PowerShotON = false;
 		ProjActivation.NextPowerShotON = false;
+	}
+
+	// One that has played the tutorial.
+	static void AfterTutorial()
+	{
+		NewGame();
+		GameMemory.TUTORIALENABLED = 0;
+		GameMemory.TutorialLevels = 0;
 	}
 
 	// The briefing, the start, until the first stage stands.
@@ -103,8 +109,7 @@ public class RunTests
 	[Fact]
 	public void TheFirstRunGoesThroughTheFiveTutorialStagesToTheEndScreen()
 	{
-		Play.Fresh(1);
-		CheckingBlocks.PigOn = false;
+		NewGame();
 		Gui.SendMessage("OpenBreifing");
 		Assert.Null(GameObject.Find("BreifingPanel"));
 		Assert.Equal(7 + 3 + 4, Movement.ShotsAvailable);
@@ -461,8 +466,7 @@ public class RunTests
 	[Fact]
 	public void AFailedTutorialOrDailyStageCountsDownOnTheBarAndIsPlayedAgain()
 	{
-		Play.Fresh(1);
-		CheckingBlocks.PigOn = false;
+		NewGame();
 		Gui.SendMessage("OpenBreifing");
 		Engine.Run(4f);
 		Shoot(14);

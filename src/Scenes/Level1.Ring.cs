@@ -87,6 +87,8 @@ public static partial class Level1 {
 		characters.CharacterList = new GameObject[SheepNames.Length];
 		for (int i = 0; i < SheepNames.Length; i++)
 			characters.CharacterList[i] = Engine.Prefab("Sheep" + SheepNames[i]);
+		characters.CurrentCharacter = characters.CharacterList[0];
+		characters.CharHolder = chosen.CharHolders[0];
 
 		movement.CrossHair = new GameObject[4];
 		TweenScale[] pops = new TweenScale[4];
