@@ -165,16 +165,16 @@ public class ProgressionTests
 		Assert.Null(GameObject.Find("BG"));
 
 		Tutorial.FailLevel();
-		Play.Find("FailPopup");
+		Play.Find("G9");
 		cam.SendMessage("FailLevelClickSend");
 		Engine.Run(0.5f);
-		Assert.Null(GameObject.Find("FailPopup"));
+		Assert.Null(GameObject.Find("G9"));
 		Tutorial.Succeed();
-		Play.Find("SuccessPopup");
+		Play.Find("G10");
 		Assert.False(Tutorial.TutorialOn);
 		Tutorial.SucceedClick();
 		Engine.Run(0.5f);
-		Assert.Null(GameObject.Find("SuccessPopup"));
+		Assert.Null(GameObject.Find("G10"));
 	}
 
 	[Fact]

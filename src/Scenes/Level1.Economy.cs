@@ -101,14 +101,6 @@ public static partial class Level1 {
 		Parts(gui, gui.StoreStarterBundlePrePurchase, true, "StoreBuyStarterBundle");
 		Parts(gui, gui.EyeBlasterOffer, true, "CoinDoublerPriceLabel");
 		SceneParts.Sprite(gui.PurchaseTimer, "Spinner", "Loading_Spinner");
-
-		Parts(gui, gui.InGameHUD, true, "ZapperIconHolder", "PowerIconHolder");
-		Parts(gui, gui.ZapperIconHolder, true, "BuyZapperIcon", "ZapperIconCounter");
-		Parts(gui, gui.PowerIconHolder, true, "BuyPowerShotIcon", "PowerShotIconCounter");
-		Parts(gui, gui.ZapperIconHolder, false, "UseZapperIcon")[0].AddComponent<UISprite>().spriteName = "Icon_Zapper";
-		Parts(gui, gui.PowerIconHolder, false, "UsePowerShotIcon")[0].AddComponent<UISprite>().spriteName = "Icon_PowerShot";
-		gui.UseZapperIcon.AddComponent<BoxCollider>();
-		gui.UsePowerShotIcon.AddComponent<BoxCollider>();
 	}
 
 	// BreakPig on the piggy bank panel: the piggy to hit (before), the reward shown (after) and PiggyBank's loot table.

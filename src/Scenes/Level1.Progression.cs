@@ -73,11 +73,11 @@ public static partial class Level1 {
 		tut.G7 = TutorialPanel(overlay, "G7", out tut.TG7, cam, null);
 		tut.PG2 = Moves(tut.G7, cam, "Panel7End");
 		TutorialPanel(overlay, "G8", out tut.TG8, cam, null);
-		tut.G9 = TutorialPanel(overlay, "FailPopup", out tut.TG9, cam, "FailEnd");
+		tut.G9 = TutorialPanel(overlay, "G9", out tut.TG9, cam, "FailEnd");
 		tut.PG3 = Moves(tut.G9, cam, null);
-		tut.G9k5 = TutorialPanel(overlay, "LevelOnePopup", out tut.TG9k5, cam, "LOCompleted");
+		tut.G9k5 = TutorialPanel(overlay, "G9k5", out tut.TG9k5, cam, "LOCompleted");
 		tut.PG3k5 = Moves(tut.G9k5, cam, null);
-		tut.G10 = TutorialPanel(overlay, "SuccessPopup", out tut.TG10, cam, "SucceedEnd");
+		tut.G10 = TutorialPanel(overlay, "G10", out tut.TG10, cam, "SucceedEnd");
 		tut.PG4 = Moves(tut.G10, cam, null);
 
 		tut.MeterToSwitch = SceneParts.Child(overlay, "MeterToSwitch", false);
