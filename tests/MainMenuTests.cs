@@ -81,6 +81,10 @@ public class MainMenuTests
 		Cam.SendMessage("ResetTutorial");
 		Assert.Equal(1, GameMemory.TUTORIALENABLED);
 		Assert.Equal(1, P31Prefs.getInt("TUTORIALENABLED"));
+		Cam.SendMessage("CloseLastOpenMenu");
+		Cam.SendMessage("OpenBreifing");
+		Engine.Run(2f);
+		Play.Find("G1");
 	}
 
 	[Fact]
@@ -235,5 +239,32 @@ public class MainMenuTests
 		Transform scroll = Play.Find("RankScroll").transform;
 		Engine.Run(2.5f);
 		Assert.InRange(scroll.localPosition.x, -340f, -300f);
+	}
+
+	[Fact]
+	public void CrittersPlayAfterTheirWaitAndABlastShakesTheCameraDuringARun()
+	{
+		Play.Fresh(1);
+		GameMemory.TUTORIALENABLED = 0;
+		GameMemory.TutorialLevels = 0;
+		Cam.SendMessage("OpenBreifing");
+		Cam.SendMessage("StartGame");
+		Engine.Run(4f);
+		Transform view = Play.Find("MainCamera").transform;
+		Vector3 still = view.localPosition;
+		CameraControl.Shake = true;
+		Engine.Run(0.1f);
+		Assert.NotEqual(still, view.localPosition);
+		Engine.Run(0.3f);
+		Assert.False(CameraControl.Shake);
+		Assert.Equal(view.GetComponent<CameraControl>().ShakePosStartFrom, view.localPosition);
+
+		GameObject bird = Play.Find("Critters").GetComponent<CritterSystem>().Critters[0];
+		bird.SetActive(true);
+		Assert.False(bird.GetComponent<Animation>().isPlaying);
+		float waited = 0f;
+		for (; waited < 4.1f && !bird.GetComponent<Animation>().isPlaying; waited += Engine.FrameTime)
+			Engine.Frame();
+		Assert.InRange(waited, 0.9f, 4.05f);
 	}
 }

@@ -192,4 +192,24 @@ public class ProgressionTests
 		Assert.Null(GameObject.Find("TalkingSheep"));
 		Assert.Null(GameObject.Find("Panel Piggy1"));
 	}
+
+	[Fact]
+	public void WinningTheDailyMarksTheDayAndReadiesTheRewardPiggy()
+	{
+		FreshWithoutTutorial();
+		GameMemory.TutorialLevels = 0;
+		Central.SendMessage("retryGetTime");
+		Play.Find("Camera").SendMessage("OpenDaily");
+		Play.Find("Camera").SendMessage("StartGameDaily");
+		Engine.Run(4f);
+		Assert.True(Placement.PlayDaily);
+		foreach (GameObject block in CheckingBlocks.BlocksToCheck.ToArray())
+			block.transform.position += new Vector3(0, 5, 0);
+		Engine.Run(6f);
+		Play.Find("GameDailyWon");
+		Assert.True(BreakPig.DailyRewardActivate);
+		Assert.Equal(1, GameMemory.DailyCompleted);
+		Assert.Equal(1, GameMemory.DailyLvl);
+		Assert.Equal(1, Prime31.P31Prefs.getInt("DailyCompleted"));
+	}
 }
