@@ -72,7 +72,7 @@ public class GooglePlayTests
 		camera.SendMessage("ConnectGameCenterAndroid");
 		Engine.Run(0.1f);
 		Assert.Equal(new[] { "ACHIEVEMENT_ID_FB_LIKE" }, unlocked);
-		string log = ServicesTests.Logged(() => camera.SendMessage("HighScoreAndroid"));
+		string log = Play.Logged(() => camera.SendMessage("HighScoreAndroid"));
 		Assert.Contains("Play Games: the leaderboard screen", log);
 
 		Play.Find("GPGManager").SendMessage("userSignedOut");
@@ -80,7 +80,7 @@ public class GooglePlayTests
 		Assert.Equal(0, P31Prefs.getInt("AndroidIsSignedIn"));
 		camera.SendMessage("WantToRate");
 		Engine.Run(0.1f);
-		Assert.Equal(1, unlocked.Count);
+		Assert.Single(unlocked);
 		Assert.Contains("ACHIEVEMENT_ID_RATE,", P31Prefs.getString("AndAchiementList"));
 		camera.SendMessage("HighScoreAndroid");
 		Engine.Run(0.1f);

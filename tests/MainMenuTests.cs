@@ -9,16 +9,6 @@ public class MainMenuTests
 {
 	static GameObject Cam { get { return Play.Find("Camera"); } }
 
-	static string Printed(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void TheChosenSheepRidesTheChosenVehicleWhileItTurnsRoundTheRing()
 	{
@@ -76,7 +66,7 @@ public class MainMenuTests
 		Play.Find("StandardOptionsPanel");
 		Cam.SendMessage("CloseLastOpenMenu");
 		Assert.Equal(1.7f, P31Prefs.getFloat("SavedSensitivity"));
-		Assert.Contains("OpenURL: http://www.syvavan.example/BlockAmok/Sources/", Printed(() => Cam.SendMessage("AdditionalResources")));
+		Assert.Contains("OpenURL: http://www.syvavan.example/BlockAmok/Sources/", Play.Logged(() => Cam.SendMessage("AdditionalResources")));
 		GameMemory.CompleteTUT();
 		Cam.SendMessage("ResetTutorial");
 		Assert.Equal(1, GameMemory.TUTORIALENABLED);
@@ -128,12 +118,12 @@ public class MainMenuTests
 	{
 		Play.Fresh(1);
 		Cam.SendMessage("OpenRating");
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.blockgame", Printed(() => Cam.SendMessage("WantToRate")));
+		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.blockgame", Play.Logged(() => Cam.SendMessage("WantToRate")));
 		Assert.Null(GameObject.Find("RatePanel"));
 		Assert.Contains("ACHIEVEMENT_ID_RATE,", P31Prefs.getString("AndAchiementList"));
 		Assert.Equal(1, P31Prefs.getInt("ShowNoRate"));
 		Cam.SendMessage("OpenRating");
-		Assert.Contains("OpenURL: mailto:support@gamestudio.example?subject=Feedback%20for%20Block%20Amok&body=", Printed(() => Cam.SendMessage("FeedbackInstead")));
+		Assert.Contains("OpenURL: mailto:support@gamestudio.example?subject=Feedback%20for%20Block%20Amok&body=", Play.Logged(() => Cam.SendMessage("FeedbackInstead")));
 		Cam.SendMessage("WantToQuitGame");
 		Play.Find("QuitGamePanel");
 		Cam.SendMessage("CloseQuitPanel");
@@ -233,7 +223,7 @@ public class MainMenuTests
 		Assert.Null(GameObject.Find("Great"));
 
 		Cam.GetComponent<GUIMaster>().PurchaseTimer.SetActive(true);
-		Assert.Contains("DISABLED", Printed(() => Cam.GetComponent<GUIMaster>().PurchaseTimer.SetActive(false)));
+		Assert.Contains("DISABLED", Play.Logged(() => Cam.GetComponent<GUIMaster>().PurchaseTimer.SetActive(false)));
 
 		Cam.SendMessage("MenuOpen", GUIMaster.Menus.RankUp);
 		Transform scroll = Play.Find("RankScroll").transform;

@@ -57,4 +57,15 @@ static class Play
 		Assert.True(go != null, "no active object " + name);
 		return go;
 	}
+
+	// What the game printed while it played.
+	public static string Logged(Action play)
+	{
+		TextWriter was = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { play(); }
+		finally { Console.SetOut(was); }
+		return log.ToString();
+	}
 }

@@ -28,17 +28,6 @@ public class ServicesTests
 		Engine.Run(1f);
 	}
 
-	// What the game printed while it played.
-	internal static string Logged(Action play)
-	{
-		TextWriter was = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { play(); }
-		finally { Console.SetOut(was); }
-		return log.ToString();
-	}
-
 	// A game server's answer for a player, asked as the game asks it.
 	static string Ask(string url, string user)
 	{
@@ -54,7 +43,7 @@ public class ServicesTests
 	{
 		Start();
 		GameMemory.BestScore = 900;
-		string log = Logged(ConnectToFacebook);
+		string log = Play.Logged(ConnectToFacebook);
 		Assert.DoesNotContain("Exception", log);
 		Assert.Equal("10000000001", P31Prefs.getString("MEID"));
 		Assert.Equal("Sam Shepherd", P31Prefs.getString("MENAME"));
@@ -72,7 +61,7 @@ public class ServicesTests
 		Start();
 		GameMemory.BestScore = 900;
 		ConnectToFacebook();
-		string log = Logged(() =>
+		string log = Play.Logged(() =>
 		{
 			Tap("PostBrag");
 			Play.Find("FriendList").SendMessage("Recommend");
@@ -114,7 +103,7 @@ public class ServicesTests
 	public void ThreeBaconFromFriendsGiveAGoldenPiggyAndAreEatenOnTheServer()
 	{
 		Start();
-		string log = Logged(ConnectToFacebook);
+		string log = Play.Logged(ConnectToFacebook);
 		Assert.DoesNotContain("Exception", log);
 		string[] senders = new[] { "Bacon1", "Bacon2", "Bacon3" }.Select(b => Play.Find(b).GetComponent<BaconGiver>().BName.text).ToArray();
 		Assert.Equal(new[] { "ROBIN MEADOW", "ALEX HILL", "KIM FOLD" }, senders);
@@ -136,7 +125,7 @@ public class ServicesTests
 	public void FreeGoldComesOnceThroughUnityAdsAndThroughVungleWhenUnityAdsIsNotReady()
 	{
 		Start();
-		string log = Logged(() =>
+		string log = Play.Logged(() =>
 		{
 			Tap("WatchFreeGoldVideo");
 			Engine.Run(0.1f);
