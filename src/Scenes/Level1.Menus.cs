@@ -62,7 +62,7 @@ public static partial class Level1 {
 		gui.GameSlider = SceneParts.Child(gui.StandardOptionsPanel, "GameSlider").AddComponent<UISlider>();
 		string[] languages = { "English", "Danish", "Deutch", "Spanish", "French", "Greek", "Itali", "Portu", "Chinese", "Hebrew", "Russian", "Taiwan" };
 		foreach (string language in languages)
-			typeof(GUIMaster).GetField(language + "LangButton").SetValue(gui, SceneParts.Sprite(gui.LanguagesPanel, language + "LangButton", "Panel_white"));
+			Set(gui, language + "LangButton", SceneParts.Sprite(gui.LanguagesPanel, language + "LangButton", "Panel_white"));
 		gui.RatePanel = SceneParts.Child(cam, "RatePanel", false);
 		gui.AdventurePanel = SceneParts.Child(cam, "AdventurePanel", false);
 		gui.DailyPanel = SceneParts.Child(cam, "DailyPanel", false);
@@ -179,7 +179,7 @@ public static partial class Level1 {
 		foreach (string star in briefingStars)
 		{
 			GameObject starObject = SceneParts.Sprite(gui.BreifingPanel, star, "Star").gameObject;
-			typeof(GUIMaster).GetField(star).SetValue(gui, starObject);
+			Set(gui, star, starObject);
 			Play1TweenStar twinkle = starObject.AddComponent<Play1TweenStar>();
 			Finish(Tween<TweenScale>(starObject, 0.3f), starObject, "PlaySecond");
 			twinkle.TWS = Tween<TweenScale>(starObject, 0.2f);

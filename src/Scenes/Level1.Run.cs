@@ -104,16 +104,8 @@ public static partial class Level1 {
 	{
 		GameObject icon = SceneParts.Sprite(parent, name, sprite).gameObject;
 		icon.AddComponent<BoxCollider>();
-		Tweens(icon, typeof(TweenScaleDif));
+		PopInOut(icon, null, null);
 		return icon;
-	}
-
-	static UITweener Tween(GameObject on, System.Type kind)
-	{
-		UITweener tween = (UITweener)on.AddComponent(kind);
-		tween.duration = 0.3f;
-		tween.enabled = false;
-		return tween;
 	}
 
 	// The countdowns when the shots are gone, the stage clear banners, the out-of-stock panels.
@@ -222,18 +214,6 @@ public static partial class Level1 {
 	static T Get<T>(object owner, string field)
 	{
 		return (T)owner.GetType().GetField(field).GetValue(owner);
-	}
-
-	// A TweenScaleDif, TweenPositionDif or TweenAlphaDif with its two tweens (in, out).
-	static Component Tweens(GameObject on, System.Type kind)
-	{
-		Component dif = on.AddComponent(kind);
-		System.Reflection.FieldInfo list = kind.GetFields()[0];
-		System.Array tweens = System.Array.CreateInstance(list.FieldType.GetElementType(), 2);
-		for (int i = 0; i < 2; i++)
-			tweens.SetValue(Tween(on, list.FieldType.GetElementType()), i);
-		list.SetValue(dif, tweens);
-		return dif;
 	}
 
 	// The floor the stages rise on (down at -40 while one is built), its ground, the holder of the
