@@ -20,6 +20,13 @@ public class EconomyTests
 		Engine.Frame();
 	}
 
+	// A purchase: the store's dialog answers half a second later.
+	static void Buy(string obj, string handler)
+	{
+		Play.Find(obj).SendMessage(handler);
+		Engine.Run(0.6f);
+	}
+
 	static string Text(string name) { return Play.Find(name).GetComponent<UILabel>().text; }
 
 	static string Rider(GameObject seat)
@@ -117,7 +124,7 @@ public class EconomyTests
 		Engine.Run(0.5f);
 		GameMemory.BugsDetected = gems;
 		GoogleIAB.PayNextPurchase();
-		Tap("Camera", handler);
+		Buy("Camera", handler);
 		Assert.Equal(0, GameMemory.ReadCoin());
 		Assert.Equal(gems + pack, GameMemory.BugsFound());
 		Assert.False(AndroidBuy.Await);
@@ -135,8 +142,9 @@ public class EconomyTests
 		foreach (string buy in new[] { "BoughtCoinTHREETWENTYNINE", "BuyBallPouchT3", "BoughtMetalZapperT2", "BoughtCoinPowerShot", "BoughtStarterBundle", "BoughtCoinDoubler" })
 		{
 			Play.Find("Camera").SendMessage(buy);
-			Play.Find("PurchaseTimer");
 			Engine.Frame();
+			Play.Find("PurchaseTimer");
+			Engine.Run(0.6f);
 			Assert.Null(GameObject.Find("PurchaseTimer"));
 			Assert.False(AndroidBuy.Await);
 		}
@@ -149,9 +157,9 @@ public class EconomyTests
 		Start();
 		Engine.Run(0.5f);
 		GoogleIAB.PayNextPurchase();
-		Tap("Camera", "BuyBallPouchT2");
+		Buy("Camera", "BuyBallPouchT2");
 		GoogleIAB.PayNextPurchase();
-		Tap("Camera", "BoughtAdRemover");
+		Buy("Camera", "BoughtAdRemover");
 		Assert.Equal(new[] { 3, 1 }, new[] { GameMemory.BallPouch, GameMemory.AdBoughtAway });
 		Assert.Null(GameObject.Find("PurchaseTimer"));
 		GameMemory.AdBoughtAway = 0;
@@ -293,7 +301,7 @@ public class EconomyTests
 		Tap("SheepPanel", "Selector");
 		Assert.Equal(new[] { 1, 6, 0 }, new[] { GameMemory.LadyB, GameMemory.LastCharUsed, GameMemory.ReadCoin() });
 		Tap("SheepPanel", "OnClickWElevenD");
-		Tap("SheepPanel", "Selector");
+		Buy("SheepPanel", "Selector");
 		Assert.Equal(0, GameMemory.NinjaB);
 		Assert.False(AndroidBuy.Await);
 		Tap("SheepPanel", "OnClickWTenD");

@@ -235,6 +235,14 @@ public class MainMenuTests
 	public void CrittersPlayAfterTheirWaitAndABlastShakesTheCameraDuringARun()
 	{
 		Play.Fresh(1);
+		GameObject bird = Play.Find("Critters").GetComponent<CritterSystem>().Critters[0];
+		bird.SetActive(true);
+		Assert.False(bird.GetComponent<Animation>().isPlaying);
+		float waited = 0f;
+		for (; waited < 4.1f && !bird.GetComponent<Animation>().isPlaying; waited += Engine.FrameTime)
+			Engine.Frame();
+		Assert.InRange(waited, 0.9f, 4.05f);
+
 		GameMemory.TUTORIALENABLED = 0;
 		GameMemory.TutorialLevels = 0;
 		Cam.SendMessage("OpenBreifing");
@@ -248,13 +256,5 @@ public class MainMenuTests
 		Engine.Run(0.3f);
 		Assert.False(CameraControl.Shake);
 		Assert.Equal(view.GetComponent<CameraControl>().ShakePosStartFrom, view.localPosition);
-
-		GameObject bird = Play.Find("Critters").GetComponent<CritterSystem>().Critters[0];
-		bird.SetActive(true);
-		Assert.False(bird.GetComponent<Animation>().isPlaying);
-		float waited = 0f;
-		for (; waited < 4.1f && !bird.GetComponent<Animation>().isPlaying; waited += Engine.FrameTime)
-			Engine.Frame();
-		Assert.InRange(waited, 0.9f, 4.05f);
 	}
 }

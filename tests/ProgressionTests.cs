@@ -81,7 +81,7 @@ public class ProgressionTests
 		Central.SendMessage("SkipClaimMission3");
 		Assert.True(AndroidBuy.Await);
 		Play.Find("PurchaseTimer");
-		Engine.Run(0.1f);
+		Engine.Run(0.6f);
 		Assert.False(AndroidBuy.Await);
 		Assert.Equal(0, GameMemory.BugsFound());
 	}

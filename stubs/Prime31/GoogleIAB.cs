@@ -1,6 +1,7 @@
 // Stand-in for Prime31's Google In-App Billing plug-in (GoogleIAB, GoogleIABManager and its events):
 // no money moves here. Product details can be queried; every purchase fails as not paid, unless a
-// test has called GoogleIAB.PayNextPurchase() first. Answers come on a later frame.
+// test has called GoogleIAB.PayNextPurchase() first. Answers come on a later frame (a purchase half a
+// second later).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -41,7 +42,8 @@ namespace Prime31
 		{
 			bool paid = payNext;
 			payNext = false;
-			Engine.Later(() =>
+			// The store's purchase dialog is up for half a second before it answers.
+			AfterFrames(30, () =>
 			{
 				if (!paid)
 				{
@@ -52,6 +54,11 @@ namespace Prime31
 				owned.Add(purchase);
 				GoogleIABManager.PurchaseSucceeded(purchase);
 			});
+		}
+
+		static void AfterFrames(int frames, Action answer)
+		{
+			Engine.Later(() => { if (frames <= 1) answer(); else AfterFrames(frames - 1, answer); });
 		}
 	}
 
