@@ -257,4 +257,24 @@ public class MainMenuTests
 		Assert.False(CameraControl.Shake);
 		Assert.Equal(view.GetComponent<CameraControl>().ShakePosStartFrom, view.localPosition);
 	}
+
+	[Fact]
+	public void BackFromAGameAtRankThreeTheRatingPromptOpensOnce()
+	{
+		Play.Fresh(1);
+		GameMemory.TUTORIALENABLED = 0;
+		GameMemory.MissionAdvance();
+		GameMemory.MissionAdvance();
+		Cam.SendMessage("OpenBreifing");
+		Cam.SendMessage("StartGame");
+		Engine.Run(4f);
+		Cam.SendMessage("GoBackToMainMenu");
+		Play.Find("RatePanel");
+		Assert.Equal(1, GameMemory.HasShownRate);
+		Cam.SendMessage("CloseLastOpenMenu");
+		Cam.SendMessage("StartGame");
+		Engine.Run(4f);
+		Cam.SendMessage("GoBackToMainMenu");
+		Assert.Null(GameObject.Find("RatePanel"));
+	}
 }
