@@ -277,4 +277,20 @@ public class MainMenuTests
 		Cam.SendMessage("GoBackToMainMenu");
 		Assert.Null(GameObject.Find("RatePanel"));
 	}
+
+	[Fact]
+	public void BackFromTheTwentiethGameTheRatingPromptOpens()
+	{
+		Play.Fresh(1);
+		for (int game = 1; game <= 20; game++)
+		{
+			if (game == 20)
+				Play.Load(1);
+			Cam.SendMessage("OpenBreifing");
+			Engine.Run(0.5f);
+			Cam.SendMessage("GoBackToMainMenu");
+			Assert.Equal(game == 20, GameObject.Find("RatePanel") != null);
+			Cam.SendMessage("CloseLastOpenMenu");
+		}
+	}
 }

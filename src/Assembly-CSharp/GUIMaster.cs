@@ -322,6 +322,7 @@ public partial class GUIMaster : MonoBehaviour
 		GameMemory.GMPickupPS1Run = 0;
 		GameMemory.GMPickup1Run = 0;
 		GameMemory.GMRoundsCompleted = 0;
+		Prime31.P31Prefs.setInt ("GamesPlayedCount", ++GameMemory.GamesPlayedCount);
 		CurrentlyIngame = true;
 		AmmoColorTween.ResetToBeginning ();
 		AmmoColorTween.enabled = false;
