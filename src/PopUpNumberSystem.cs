@@ -40,11 +40,7 @@ public class PopUpNumberSystem : MonoBehaviour {
 	}
 
 	public static void NewNumber(Vector3 Position, bool Metal, int Value) {
-		if(Metal){
-			Instance.Show(Position, "+" + Value, Instance.MetalColor);
-		}else{
-			Instance.Show(Position, "+" + Value, Instance.WoodColor);
-		}
+		Instance.Show(Position, "+" + Value, Metal ? Instance.MetalColor : Instance.WoodColor);
 	}
 
 	public static void GoldNumber(Vector3 Position, int Amount) {

@@ -89,8 +89,7 @@ public static partial class Level1 {
 		Parts(gui, gui.GOGGemsGameObject, true, "BuyTier1Coins", "BuyTier2Coins", "BuyTier3Coins", "BuyTier4Coins", "BuyTier5Coins",
 			"BuyTier1AmmoCrate", "BuyTier2AmmoCrate", "BuyTier3AmmoCrate");
 		for (int i = 1; i <= 5; i++)
-			SceneParts.Label(gui.GOGGoldGameObject, "ConvertTier" + i, typeof(GUIMaster).GetField("Tier" + i + "GemValue").GetValue(gui)
-				+ " → " + typeof(GUIMaster).GetField("Tier" + i + "GoldValue").GetValue(gui));
+			SceneParts.Label(gui.GOGGoldGameObject, "ConvertTier" + i, Get<int>(gui, "Tier" + i + "GemValue") + " → " + Get<int>(gui, "Tier" + i + "GoldValue"));
 
 		gui.StoreSpring = SceneParts.Child(gui.StorePanel, "StoreScroll").AddComponent<SpringPanel>();
 		GameObject store = gui.StoreSpring.gameObject;

@@ -314,8 +314,7 @@ namespace UnityEngine
 			if (b != null)
 			{
 				behaviours.Remove(b);
-				invokes.RemoveAll(i => i.owner == b);
-				foreach (Coroutine r in routines) if (r.owner == b) r.done = true;
+				if (b is MonoBehaviour m) { CancelInvokes(m, null); StopCoroutines(m); }
 			}
 		}
 

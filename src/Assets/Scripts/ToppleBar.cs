@@ -16,17 +16,7 @@ public class ToppleBar : MonoBehaviour {
 	}
 
 	void Update() {
-		if(Shown < Target){
-			Shown += FillSpeed * Time.deltaTime;
-			if(Shown > Target){
-				Shown = Target;
-			}
-		}else if(Shown > Target){
-			Shown -= FillSpeed * Time.deltaTime;
-			if(Shown < Target){
-				Shown = Target;
-			}
-		}
+		Shown = Mathf.MoveTowards(Shown, Target, FillSpeed * Time.deltaTime);
 		Bar.fillAmount = Shown;
 	}
 
