@@ -22,6 +22,7 @@ public class LoadingTests
 		Assert.Null(GameObject.Find("LoadGame"));
 		Play.Find("GameCentral");
 		Play.Find("Loads");
+		Assert.True(GameMemory.IsConnectedTime);
 	}
 
 	[Theory]

@@ -54,7 +54,7 @@ public class MainMenuTests
 		Assert.Equal(1, GameMemory.SOUNDSTATE);
 		Cam.SendMessage("ToggleMusic");
 		Assert.Equal(0, GameMemory.SOUNDSTATE);
-		Assert.Equal(0f, Play.Find("Music").GetComponent<AudioSource>().volume);
+		Assert.Equal(0f, AudioListener.volume);
 		Cam.SendMessage("ToggleMusic");
 		Assert.Equal(1, GameMemory.SOUNDSTATE);
 		Cam.SendMessage("TogglePush");

@@ -45,6 +45,8 @@ static class Play
 		// A new start of the game is a new process: the game's statics start again from their first values.
 		foreach (KeyValuePair<FieldInfo, object> initial in FirstStatics)
 			initial.Key.SetValue(null, Copy(initial.Value));
+		// As the host does, the internet check asks this machine.
+		Loads.AlterPing = Loads.AlterPingMain = "127.0.0.1";
 		Engine.Reset();
 		PlayerPrefs.Reload();
 		Engine.LoadLevel(level);

@@ -211,5 +211,12 @@ public class ProgressionTests
 		Assert.Equal(1, GameMemory.DailyCompleted);
 		Assert.Equal(1, GameMemory.DailyLvl);
 		Assert.Equal(1, Prime31.P31Prefs.getInt("DailyCompleted"));
+
+		Play.Find("Camera").SendMessage("StartGameDaily");
+		Engine.Run(4f);
+		foreach (GameObject block in CheckingBlocks.BlocksToCheck.ToArray())
+			block.transform.position += new Vector3(0, 5, 0);
+		Engine.Run(6f);
+		Assert.Equal(1, GameMemory.DailyLvl);
 	}
 }

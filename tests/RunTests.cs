@@ -188,6 +188,13 @@ public class RunTests
 		ClearStage();
 		Assert.Equal(3, GameMemory.PowerShotDelay);
 		Assert.Equal(0.33f, Gui.UsePowerShotIcon.GetComponent<UISprite>().fillAmount);
+		ClearStage();
+		ClearStage();
+		Assert.Equal(0.66f, Gui.UsePowerShotIcon.GetComponent<UISprite>().fillAmount);
+		ClearStage();
+		Assert.Equal(1f, Gui.UsePowerShotIcon.GetComponent<UISprite>().fillAmount);
+		Gui.UsePowerShot();
+		Assert.Equal(0, GameMemory.PowerAmmo);
 		Shoot(Movement.ShotsAvailable - 1);
 		Assert.True(Gui.AmmoColorTween.enabled);
 	}

@@ -116,6 +116,7 @@ public class ServicesTests
 		Play.Find("BaconCollected");
 		Assert.True(BreakPig.IsGolden);
 		Assert.Equal(0, P31Prefs.getInt("AmountOfBacon"));
+		Assert.Equal(1, P31Prefs.getInt("DailyBaconPig"));
 		Assert.Equal("", P31Prefs.getString("BaconID1"));
 		Engine.Run(0.1f);
 		Assert.Equal("", Ask("http://games.example/BaconFetch.php", "10000000001"));

@@ -66,6 +66,8 @@ namespace UnityEngine
 
 	public sealed class AudioListener : Behaviour
 	{
+		/// <summary>The volume of all the game's sound: 0 silent, 1 full.</summary>
+		public static float volume { get; set; } = 1f;
 	}
 
 	public sealed class AudioLowPassFilter : Behaviour

@@ -408,16 +408,12 @@ public class CheckingBlocks : MonoBehaviour {
 					GameMemory.CowCoinsInCurrentRound = 0;
 				}else if(!Placement.PlayDaily){
 					GUIMaster.CanPauseInGame = false;
-					if(GameMemory.MetalZapDelay > 1){
-						GameMemory.MetalZapDelay --;
-					}
-					if(GameMemory.PowerShotDelay > 1 ){
-						GameMemory.PowerShotDelay -- ;
-					}
 					if(GameMemory.MetalZapDelay > 0){
+						GameMemory.MetalZapDelay --;
 						MasterMenu.ReduceCoolDownZapper(GameMemory.MetalZapDelay);
 					}
 					if(GameMemory.PowerShotDelay > 0){
+						GameMemory.PowerShotDelay -- ;
 						MasterMenu.ReduceCoolDownPowerShot(GameMemory.PowerShotDelay	);
 					}
 					if(Tutorial.SG10 .activeSelf){

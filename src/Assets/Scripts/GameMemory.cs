@@ -96,6 +96,8 @@ public class GameMemory : MonoBehaviour {
 			P31Prefs.setInt("FirstStartUp", 1);
 			SaveTheGame();
 		}
+		AudioListener.volume = SOUNDSTATE;
+		Loads.SetInits();
 	}
 
 	void OnDestroy()
@@ -401,14 +403,19 @@ public class GameMemory : MonoBehaviour {
 			if (Today != LastDailyDay + 1 || DailyCompleted == 0)
 				DailyLvl = 0;
 			DailyCompleted = 0;
+			DailyBaconPig = 0;
+			PlayDailyAgain = false;
 			ShowRewardVid = 1;
 			LastDailyDay = Today;
-			Save("DailyLvl", "DailyCompleted", "ShowRewardVid", "LastDailyDay");
+			Save("DailyLvl", "DailyCompleted", "DailyBaconPig", "ShowRewardVid", "LastDailyDay");
 		}
 	}
 
+	// A replay of today's won daily moves no day.
 	public static void DailyAdvance()
 	{
+		if (PlayDailyAgain)
+			return;
 		DailyCompleted = 1;
 		DailyLvl = Math.Min(DailyLvl + 1, 5);
 		Save("DailyCompleted", "DailyLvl");
@@ -431,10 +438,7 @@ public class GameMemory : MonoBehaviour {
 	public static void SOUNDTOGGLE()
 	{
 		SetAndSave("SOUNDSTATE", 1 - SOUNDSTATE);
-		if (SOUNDSTATE == 1)
-			Music.UnMuteMusic();
-		else
-			Music.MuteMusic();
+		AudioListener.volume = SOUNDSTATE;
 	}
 
 	public void PUSHNOTICE()
@@ -444,7 +448,13 @@ public class GameMemory : MonoBehaviour {
 
 	// Bacon gifts from friends
 	public static void AddBacon(int Amount) { SetAndSave("AmountOfBacon", AmountOfBacon + Amount); }
-	public static void UseBacon() { SetAndSave("AmountOfBacon", 0); }
+	// The third bacon makes today's one bacon piggy.
+	public static void UseBacon()
+	{
+		AmountOfBacon = 0;
+		DailyBaconPig = 1;
+		Save("AmountOfBacon", "DailyBaconPig");
+	}
 
 	public static void SetFBBid(string Sender1, string Sender2, string Sender3)
 	{
