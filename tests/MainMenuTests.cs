@@ -27,6 +27,7 @@ public class MainMenuTests
 		Quaternion before = Play.Find("Player").transform.rotation;
 		Engine.Run(1f);
 		Assert.NotEqual(before.eulerAngles.y, Play.Find("Player").transform.rotation.eulerAngles.y);
+		Assert.True(GUIMaster.Wheel1.isPlaying);
 	}
 
 	[Fact]
@@ -161,6 +162,8 @@ public class MainMenuTests
 		Music.StopMusicFade();
 		Engine.Run(2f);
 		Assert.Equal(0.1f, music.volume, 2);
+		Engine.Run(100f);
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]
@@ -203,10 +206,14 @@ public class MainMenuTests
 		Engine.Run(2f);
 		Assert.Equal(-400f, Play.Find("AdventureSpring").transform.localPosition.x, 0);
 
-		GameMemory.CurrentStars = 1;
+		GameMemory.CurrentStars = 2;
 		Cam.SendMessage("MenuOpen", GUIMaster.Menus.MissionsOnly);
-		GameObject star = Play.Find("BreifingStar1");
-		star.GetComponent<TweenScale>().Play(true);
+		int shown = 0;
+		foreach (Transform part in Play.Find("BreifingPanel").transform)
+			if (part.gameObject.activeSelf && part.GetComponent<UISprite>() != null && part.GetComponent<UISprite>().spriteName == "Star")
+				shown++;
+		Assert.Equal(2, shown);
+		GameObject star = Cam.GetComponent<GUIMaster>().BreifingStar2;
 		Engine.Run(0.35f);
 		Assert.True(star.GetComponent<Play1TweenStar>().TWS.enabled);
 
@@ -255,7 +262,7 @@ public class MainMenuTests
 		Assert.NotEqual(still, view.localPosition);
 		Engine.Run(0.3f);
 		Assert.False(CameraControl.Shake);
-		Assert.Equal(view.GetComponent<CameraControl>().ShakePosStartFrom, view.localPosition);
+		Assert.Equal(still, view.localPosition);
 	}
 
 	[Fact]

@@ -102,6 +102,7 @@ public class ProgressionTests
 
 		GameMemory.DailyAdvance();
 		Play.Find("Camera").SendMessage("CloseLastOpenMenu");
+		Assert.Null(GameObject.Find("DailyNotCompleted"));
 		Play.Find("Camera").SendMessage("OpenDaily");
 		Play.Find("DailyCompleted");
 		Assert.Equal(LocalizationManager.GetTermTranslation("Menu/DailyPuzzle/Daily Completed"), Play.Find("Camera").GetComponent<GUIMaster>().DailyDayLabels[0].text);

@@ -142,9 +142,12 @@ public class RunTests
 		Engine.Run(1f);
 		Assert.True(TrainAnim.Running);
 		Assert.NotEqual(0f, TrainAnim.W1["WheelTurn"].speed);
+		Assert.True(TrainAnim.W1.isPlaying);
+		Assert.True(Play.Find("WheelDrive").GetComponent<AudioSource>().isPlaying);
 		Input.AddTouch(160, 120, TouchPhase.Ended);
 		Engine.Run(0.1f);
 		Assert.False(TrainAnim.Running);
+		Assert.False(Play.Find("WheelDrive").GetComponent<AudioSource>().isPlaying);
 		Assert.True(Vector3.Distance(start, player.position) > 0.1f);
 		Assert.Equal(15.7f, player.position.magnitude, 2);
 

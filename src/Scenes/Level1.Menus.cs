@@ -17,7 +17,6 @@ public static partial class Level1 {
 		cam.AddComponent<ToppleBar>();
 		cam.AddComponent<BonusMeter>();
 		cam.AddComponent<TextPopScript>();
-		cam.AddComponent<PopTextTween>();
 
 		GameObject mainMenu = gui.MainMenuHolder = SceneParts.Child(cam, "MainMenuHolder");
 		gui.Logo = SceneParts.Sprite(mainMenu, "Logo", "Logo_BlockAmok").gameObject;
@@ -137,6 +136,19 @@ public static partial class Level1 {
 			gui.DailyDayLabels[i].gameObject.AddComponent<I2.Loc.Localize>();
 			gui.DailyFlywing[i] = SceneParts.Child(day.gameObject, "Flywing", false);
 		}
+		// The parts each screen's code shows or hides, inside the screen.
+		Parts(gui, gui.DailyPanel, "DailyCompleted", "DailyNotCompleted", "DailyNoConnection");
+		gui.AmountOfDailyShots = SceneParts.Label(gui.DailyNotCompleted, "AmountOfDailyShots", "");
+		foreach (string vehicle in new string[] { "Wagon", "Train", "Car", "Tank", "Jugga" })
+		{
+			Parts(gui, gui.DailyNotCompleted, vehicle + "Ammo", vehicle + "Pic");
+			Parts(gui, gui.GameDailyFailed, vehicle + "AmmoDaily");
+		}
+		gui.AdventureRankNumber = SceneParts.Label(gui.AdventurePanel, "AdventureRankNumber", "");
+		gui.AdventureLeague = SceneParts.Sprite(gui.AdventurePanel, "AdventureLeague", "League 1");
+		Parts(gui, gui.AdventurePanel, "AdventureStar1", "AdventureStar2", "AdventureStar3", "AdventureStar4", "AdventureStar5", "NoAdventureCon");
+		Parts(gui, mainMenu, "FreeSupplyVideoButton", "PiggyBankOn", "PiggyBankWait");
+		gui.GemConversionEyeBlasterTxt = SceneParts.Label(gui.EyeBlasterAmmoCrateToGems, "GemConversionEyeBlasterTxt", "");
 		gui.WagonsToShowEndGame = new GameObject[VehicleNames.Length];
 		for (int i = 0; i < VehicleNames.Length; i++)
 			gui.WagonsToShowEndGame[i] = SceneParts.Child(gui.GameRankUp, VehicleNames[i], false);
@@ -174,16 +186,6 @@ public static partial class Level1 {
 			OnEnableTween pop = panel.AddComponent<OnEnableTween>();
 			pop.TTS = Tween<TweenScale>(panel, 0.25f);
 			pop.TTS.from = new Vector3(0.8f, 0.8f, 1f);
-		}
-		string[] briefingStars = { "BreifingStar1", "BreifingStar2", "BreifingStar3", "BreifingStar4", "BreifingStar5" };
-		foreach (string star in briefingStars)
-		{
-			GameObject starObject = SceneParts.Sprite(gui.BreifingPanel, star, "Star").gameObject;
-			Set(gui, star, starObject);
-			Play1TweenStar twinkle = starObject.AddComponent<Play1TweenStar>();
-			Finish(Tween<TweenScale>(starObject, 0.3f), starObject, "PlaySecond");
-			twinkle.TWS = Tween<TweenScale>(starObject, 0.2f);
-			twinkle.TWS.to = new Vector3(1.2f, 1.2f, 1f);
 		}
 		gui.AdventureSpring = SceneParts.Child(gui.AdventurePanel, "AdventureSpring").AddComponent<SpringPanel>();
 		gui.AdventureSpring.gameObject.AddComponent<PanelSpringToSelected>().SpringToThisPos = new Vector3(-400, 0, 0);

@@ -35,7 +35,7 @@ public static partial class Level1 {
 		GameObject cameraHolder = SceneParts.Child(movement.CamY, "CameraHolder");
 		cameraHolder.transform.localPosition = new Vector3(0, 6, -14);
 		movement.MainCam = SceneParts.Child(cameraHolder, "MainCamera").AddComponent<Camera>();
-		movement.MainCam.gameObject.AddComponent<CameraControl>();
+		movement.MainCam.gameObject.AddComponent<CameraControl>().ShakePosStartFrom = movement.MainCam.transform.localPosition;
 		movement.MainCam.gameObject.AddComponent<Animation>().clip = new AnimationClip("CameraIntro", 1.5f);
 		wagon.CamHolder = cameraHolder;
 		wagon.GamePosition = new Vector3(0, 3, -6);
@@ -110,6 +110,7 @@ public static partial class Level1 {
 	{
 		Animation wheel = SceneParts.Child(vehicle, name).AddComponent<Animation>();
 		wheel.clip = new AnimationClip("WheelTurn", 1f);
+		wheel.wrapMode = WrapMode.Loop;
 		return wheel;
 	}
 

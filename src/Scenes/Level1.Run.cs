@@ -135,6 +135,17 @@ public static partial class Level1 {
 		gui.RankNumberBreifing = SceneParts.Label(panel, "RankNumber", "1");
 		gui.BreifingLeague = SceneParts.Sprite(panel, "League", "League 1");
 		Stars(gui, panel, "BreifingStar");
+		// A star shown pops, then Play1TweenStar twinkles it.
+		for (int i = 1; i <= 5; i++)
+		{
+			GameObject star = Get<GameObject>(gui, "BreifingStar" + i);
+			Play1TweenStar twinkle = star.AddComponent<Play1TweenStar>();
+			TweenScale pop = star.AddComponent<TweenScale>();
+			pop.duration = 0.3f;
+			Finish(pop, star, "PlaySecond");
+			twinkle.TWS = Tween<TweenScale>(star, 0.2f);
+			twinkle.TWS.to = new Vector3(1.2f, 1.2f, 1f);
+		}
 		for (int i = 1; i <= 3; i++)
 			MissionRow(gui, panel, i, "");
 		gui.GameStarterHitBox = SceneParts.Child(panel, "GameStarterHitBox", false);
@@ -154,8 +165,6 @@ public static partial class Level1 {
 		Stars(gui, panel, "InGameStar");
 		for (int i = 1; i <= 3; i++)
 			MissionRow(gui, panel, i, "InGame");
-		gui.MusicOnOffInGame = SceneParts.Child(panel, "MusicOnOff").AddComponent<UIToggle>();
-		gui.FlyWingMusicInGame = SceneParts.Sprite(gui.MusicOnOffInGame.gameObject, "FlyWing", "Flywing");
 	}
 
 	static void BuildEndScreen(GUIMaster gui)
@@ -183,6 +192,12 @@ public static partial class Level1 {
 		gui.TutEndMish2 = SceneParts.Child(gui.TuturialEndGame, "TutEndMish2", false);
 		gui.TutEndMish3 = SceneParts.Child(gui.TuturialEndGame, "TutEndMish3", false);
 		gui.TutorialNext = SceneParts.Child(panel, "TutorialNext", false);
+		Parts(gui, panel, "GainStarEnd1", "GainStarEnd2", "GainStarEnd3", "GainStarEnd4", "GainStarEnd5", "EndGameShare", "CoinDoublerActivated",
+			"CoinDoublerInGameBought", "CoinDoublerInGameNotBought", "FaceBookConnectedIngame", "FaceBookNotConnectedIngame");
+		for (int i = 1; i <= 3; i++)
+			Parts(gui, panel, "ClaimStar1Mission" + i, "ClaimStar2Mission" + i, "SkipStar1Mission" + i, "SkipStar2Mission" + i);
+		gui.EndGameConnect = SceneParts.Child(panel, "EndGameConnect");
+		gui.CoinDoublerNotActivated = SceneParts.Child(panel, "CoinDoublerNotActivated");
 	}
 
 	// Five rank stars of a screen, fields <prefix>1..5.
@@ -209,6 +224,13 @@ public static partial class Level1 {
 	static void Set(object owner, string field, object value)
 	{
 		owner.GetType().GetField(field).SetValue(owner, value);
+	}
+
+	// Parts a screen's code switches on, hidden inside the screen: for each named field, a child of that name.
+	static void Parts(GUIMaster gui, GameObject screen, params string[] fields)
+	{
+		foreach (string field in fields)
+			Set(gui, field, SceneParts.Child(screen, field, false));
 	}
 
 	static T Get<T>(object owner, string field)

@@ -86,6 +86,7 @@ public static partial class Level1 {
 		Music music = musicObject.AddComponent<Music>();
 		music.MusicPlayer = musicObject.AddComponent<AudioSource>();
 		music.MusicPlayer.volume = 0.75f;
+		music.MusicPlayer.loop = true;
 		music.LPF = musicObject.AddComponent<AudioLowPassFilter>();
 		music.LPF.enabled = false;
 		music.Menu = new AudioClip("MenuMusic", 96f);
@@ -103,6 +104,8 @@ public static partial class Level1 {
 		{
 			sounds.EffectSources[i] = SceneParts.Child(soundsObject, effects[i]).AddComponent<AudioSource>();
 			sounds.EffectSources[i].clip = new AudioClip(effects[i], 1f);
+			// The two the code stops itself loop until then.
+			sounds.EffectSources[i].loop = effects[i] == "WheelDrive" || effects[i] == "TicToc";
 		}
 
 		// The parts of the scene each group of screens adds (the other Level1 files).

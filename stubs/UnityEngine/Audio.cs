@@ -1,5 +1,5 @@
 // Stand-in for Unity's audio (AudioSource, AudioClip, AudioListener, AudioLowPassFilter) with no
-// sound: a source keeps its clip, volume and time, and plays its clip for the clip's length.
+// sound: a source keeps its clip, volume and time, and plays its clip for the clip's length (round again while it loops).
 namespace UnityEngine
 {
 	public sealed class AudioClip : Object
@@ -20,6 +20,7 @@ namespace UnityEngine
 		float position;
 
 		public float volume { get; set; } = 1f;
+		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
 
 		public AudioClip clip
@@ -58,7 +59,9 @@ namespace UnityEngine
 		{
 			if (!isPlaying) return;
 			position += Engine.FrameTime;
-			if (position >= current.length) Stop();
+			if (position < current.length) return;
+			if (loop) position %= current.length;
+			else Stop();
 		}
 
 		void OnDisable() { Stop(); }

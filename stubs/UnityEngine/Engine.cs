@@ -194,7 +194,8 @@ namespace UnityEngine
 					go.transform.parent = c.transform;
 					go.transform.localPosition = Vector3.zero;
 					level.Add(go);
-					if (t == typeof(GameObject)) { f.SetValue(c, go); continue; }
+					// A blank part starts hidden, as a scene keeps the parts the code switches on.
+					if (t == typeof(GameObject)) { go.SetActive(false); f.SetValue(c, go); continue; }
 					Component added = go.AddComponent(t);
 					f.SetValue(c, added);
 					foreach (Component n in go.components) queue.Enqueue(n);
