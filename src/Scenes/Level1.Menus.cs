@@ -137,18 +137,18 @@ public static partial class Level1 {
 			gui.DailyFlywing[i] = SceneParts.Child(day.gameObject, "Flywing", false);
 		}
 		// The parts each screen's code shows or hides, inside the screen.
-		Parts(gui, gui.DailyPanel, "DailyCompleted", "DailyNotCompleted", "DailyNoConnection");
-		gui.AmountOfDailyShots = SceneParts.Label(gui.DailyNotCompleted, "AmountOfDailyShots", "");
+		Parts(gui, gui.DailyPanel, false, "DailyCompleted", "DailyNotCompleted", "DailyNoConnection");
+		Parts(gui, gui.DailyNotCompleted, true, "AmountOfDailyShots");
 		foreach (string vehicle in new string[] { "Wagon", "Train", "Car", "Tank", "Jugga" })
 		{
-			Parts(gui, gui.DailyNotCompleted, vehicle + "Ammo", vehicle + "Pic");
-			Parts(gui, gui.GameDailyFailed, vehicle + "AmmoDaily");
+			Parts(gui, gui.DailyNotCompleted, false, vehicle + "Ammo", vehicle + "Pic");
+			Parts(gui, gui.GameDailyFailed, false, vehicle + "AmmoDaily");
 		}
-		gui.AdventureRankNumber = SceneParts.Label(gui.AdventurePanel, "AdventureRankNumber", "");
+		Parts(gui, gui.AdventurePanel, true, "AdventureRankNumber");
 		gui.AdventureLeague = SceneParts.Sprite(gui.AdventurePanel, "AdventureLeague", "League 1");
-		Parts(gui, gui.AdventurePanel, "AdventureStar1", "AdventureStar2", "AdventureStar3", "AdventureStar4", "AdventureStar5", "NoAdventureCon");
-		Parts(gui, mainMenu, "FreeSupplyVideoButton", "PiggyBankOn", "PiggyBankWait");
-		gui.GemConversionEyeBlasterTxt = SceneParts.Label(gui.EyeBlasterAmmoCrateToGems, "GemConversionEyeBlasterTxt", "");
+		Parts(gui, gui.AdventurePanel, false, "AdventureStar1", "AdventureStar2", "AdventureStar3", "AdventureStar4", "AdventureStar5", "NoAdventureCon");
+		Parts(gui, mainMenu, false, "FreeSupplyVideoButton", "PiggyBankOn", "PiggyBankWait");
+		Parts(gui, gui.EyeBlasterAmmoCrateToGems, true, "GemConversionEyeBlasterTxt");
 		gui.WagonsToShowEndGame = new GameObject[VehicleNames.Length];
 		for (int i = 0; i < VehicleNames.Length; i++)
 			gui.WagonsToShowEndGame[i] = SceneParts.Child(gui.GameRankUp, VehicleNames[i], false);

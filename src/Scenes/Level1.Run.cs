@@ -192,12 +192,11 @@ public static partial class Level1 {
 		gui.TutEndMish2 = SceneParts.Child(gui.TuturialEndGame, "TutEndMish2", false);
 		gui.TutEndMish3 = SceneParts.Child(gui.TuturialEndGame, "TutEndMish3", false);
 		gui.TutorialNext = SceneParts.Child(panel, "TutorialNext", false);
-		Parts(gui, panel, "GainStarEnd1", "GainStarEnd2", "GainStarEnd3", "GainStarEnd4", "GainStarEnd5", "EndGameShare", "CoinDoublerActivated",
+		Parts(gui, panel, false, "GainStarEnd1", "GainStarEnd2", "GainStarEnd3", "GainStarEnd4", "GainStarEnd5", "EndGameShare", "CoinDoublerActivated",
 			"CoinDoublerInGameBought", "CoinDoublerInGameNotBought", "FaceBookConnectedIngame", "FaceBookNotConnectedIngame");
 		for (int i = 1; i <= 3; i++)
-			Parts(gui, panel, "ClaimStar1Mission" + i, "ClaimStar2Mission" + i, "SkipStar1Mission" + i, "SkipStar2Mission" + i);
-		gui.EndGameConnect = SceneParts.Child(panel, "EndGameConnect");
-		gui.CoinDoublerNotActivated = SceneParts.Child(panel, "CoinDoublerNotActivated");
+			Parts(gui, panel, false, "ClaimStar1Mission" + i, "ClaimStar2Mission" + i, "SkipStar1Mission" + i, "SkipStar2Mission" + i);
+		Parts(gui, panel, true, "EndGameConnect", "CoinDoublerNotActivated");
 	}
 
 	// Five rank stars of a screen, fields <prefix>1..5.
@@ -224,13 +223,6 @@ public static partial class Level1 {
 	static void Set(object owner, string field, object value)
 	{
 		owner.GetType().GetField(field).SetValue(owner, value);
-	}
-
-	// Parts a screen's code switches on, hidden inside the screen: for each named field, a child of that name.
-	static void Parts(GUIMaster gui, GameObject screen, params string[] fields)
-	{
-		foreach (string field in fields)
-			Set(gui, field, SceneParts.Child(screen, field, false));
 	}
 
 	static T Get<T>(object owner, string field)
