@@ -137,8 +137,8 @@ public class EconomyTests
 		Engine.Run(3f);
 		Tap("Camera", "OpenStore");
 		Tap("Camera", "OpenGemsStore");
-		Assert.Equal("$0.99", Text("BuyTier1Coins"));
-		Assert.Equal("$0.99", Text("BuyTier3AmmoCrate"));
+		Assert.Equal("7 kr", Text("BuyTier1Coins"));
+		Assert.Equal("39 kr", Text("BuyTier3AmmoCrate"));
 		foreach (string buy in new[] { "BoughtCoinTHREETWENTYNINE", "BuyBallPouchT3", "BoughtMetalZapperT2", "BoughtCoinPowerShot", "BoughtStarterBundle", "BoughtCoinDoubler" })
 		{
 			Play.Find("Camera").SendMessage(buy);

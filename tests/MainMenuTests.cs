@@ -112,6 +112,11 @@ public class MainMenuTests
 		Cam.SendMessage("CloseLastOpenMenu");
 		Cam.SendMessage("OpenDaily");
 		Assert.Equal("Aujourd'hui", Cam.GetComponent<GUIMaster>().DailyDayLabels[0].text);
+		Cam.SendMessage("CloseLastOpenMenu");
+		Cam.SendMessage("SetLangRussian");
+		GameMemory.TUTORIALENABLED = 0;
+		Cam.SendMessage("OpenBreifing");
+		Assert.Equal("Лесоруб", Cam.GetComponent<GUIMaster>().MissionProgressHeader1.text);
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // Stand-in for Prime31's Google In-App Billing plug-in (GoogleIAB, GoogleIABManager and its events):
-// no money moves here. Product details can be queried; every purchase fails as not paid, unless a
+// no money moves here. Product details (each product's own price) can be queried; every purchase fails as not paid, unless a
 // test has called GoogleIAB.PayNextPurchase() first. Answers come on a later frame (a purchase half a
 // second later).
 using System;
@@ -11,7 +11,17 @@ namespace Prime31
 	public static class GoogleIAB
 	{
 		const int NotPaidResponse = 1; // the store's "user cancelled": nobody paid
-		const string Price = "$0.99";
+
+		// The store's catalogue: each product the game sells and its price, in kroner as the game's store names them.
+		static readonly Dictionary<string, string> Catalogue = new Dictionary<string, string> {
+			{ "gemtier1ba", "7 kr" }, { "gemtier2ba", "32 kr" }, { "gemtier3ba", "65 kr" }, { "gemtier4ba", "128 kr" }, { "gemtier5ba", "329 kr" },
+			{ "sb12014", "15 kr" }, { "gdd2014", "25 kr" }, { "adremove2014", "19 kr" },
+			{ "igac2014", "10 kr" }, { "igac2t2014", "26 kr" }, { "igac3t2014", "39 kr" },
+			{ "igz2014", "9 kr" }, { "igz2014t2", "22 kr" }, { "igz2014t3", "35 kr" },
+			{ "igps", "8 kr" }, { "igps2t", "20 kr" }, { "igps3t", "33 kr" },
+			{ "sgpp2014", "12 kr" }, { "mgpp2014", "29 kr" }, { "bgpp2014", "59 kr" }, { "pgpp2014", "99 kr" }, { "oggp2014", "199 kr" },
+			{ "ulabra2015", "16 kr" }, { "ulshad2015", "17 kr" }, { "uljugg2015", "45 kr" }
+		};
 
 		static bool payNext;
 		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
@@ -33,7 +43,10 @@ namespace Prime31
 		public static void queryInventory(string[] skus)
 		{
 			List<GoogleSkuInfo> details = new List<GoogleSkuInfo>();
-			foreach (string sku in skus) details.Add(new GoogleSkuInfo(sku, sku, Price));
+			// A sku ending in "b" is the same product's second listing; the store lists only what it sells.
+			foreach (string sku in skus)
+				if (Catalogue.ContainsKey(sku.TrimEnd('b')))
+					details.Add(new GoogleSkuInfo(sku, sku, Catalogue[sku.TrimEnd('b')]));
 			List<GooglePurchase> purchases = owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0);
 			Engine.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, details));
 		}
