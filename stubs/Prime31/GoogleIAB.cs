@@ -44,9 +44,10 @@ namespace Prime31
 		{
 			List<GoogleSkuInfo> details = new List<GoogleSkuInfo>();
 			// A sku ending in "b" is the same product's second listing; the store lists only what it sells.
+			string price;
 			foreach (string sku in skus)
-				if (Catalogue.ContainsKey(sku.TrimEnd('b')))
-					details.Add(new GoogleSkuInfo(sku, sku, Catalogue[sku.TrimEnd('b')]));
+				if (Catalogue.TryGetValue(sku.TrimEnd('b'), out price))
+					details.Add(new GoogleSkuInfo(sku, sku, price));
 			List<GooglePurchase> purchases = owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0);
 			Engine.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, details));
 		}
