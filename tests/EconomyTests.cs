@@ -11,7 +11,6 @@ public class EconomyTests
 	{
 		Play.Fresh(1);
 		I2.Loc.LocalizationManager.CurrentLanguage = "English (United States)";
-		Loads.AlterPing = Loads.AlterPingMain = "127.0.0.1";
 	}
 
 	static void Tap(string obj, string handler)

@@ -194,6 +194,14 @@ public class ProgressionTests
 		Assert.Null(GameObject.Find("Panel Piggy1"));
 	}
 
+	// Every block of the daily's stage knocked over, until the stage is won.
+	static void ToppleTheDaily()
+	{
+		foreach (GameObject block in CheckingBlocks.BlocksToCheck.ToArray())
+			block.transform.position += new Vector3(0, 5, 0);
+		Engine.Run(6f);
+	}
+
 	[Fact]
 	public void WinningTheDailyMarksTheDayAndReadiesTheRewardPiggy()
 	{
@@ -204,9 +212,7 @@ public class ProgressionTests
 		Play.Find("Camera").SendMessage("StartGameDaily");
 		Engine.Run(4f);
 		Assert.True(Placement.PlayDaily);
-		foreach (GameObject block in CheckingBlocks.BlocksToCheck.ToArray())
-			block.transform.position += new Vector3(0, 5, 0);
-		Engine.Run(6f);
+		ToppleTheDaily();
 		Play.Find("GameDailyWon");
 		Assert.True(BreakPig.DailyRewardActivate);
 		Assert.Equal(1, GameMemory.DailyCompleted);
@@ -215,9 +221,7 @@ public class ProgressionTests
 
 		Play.Find("Camera").SendMessage("StartGameDaily");
 		Engine.Run(4f);
-		foreach (GameObject block in CheckingBlocks.BlocksToCheck.ToArray())
-			block.transform.position += new Vector3(0, 5, 0);
-		Engine.Run(6f);
+		ToppleTheDaily();
 		Assert.Equal(1, GameMemory.DailyLvl);
 	}
 }

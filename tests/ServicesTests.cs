@@ -13,8 +13,6 @@ public class ServicesTests
 	{
 		Play.Fresh(1);
 		I2.Loc.LocalizationManager.CurrentLanguage = "English (United States)";
-		Loads.AlterPing = "127.0.0.1";
-		Loads.AlterPingMain = "127.0.0.1";
 		Loads.HasInternet = true;
 		Engine.Run(0.1f);
 	}
