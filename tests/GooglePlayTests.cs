@@ -36,6 +36,24 @@ public class GooglePlayTests
 	}
 
 	[Fact]
+	public void BackOnTheMainMenuAMinuteAfterItsTimerStartedTheGameIsSavedToTheCloud()
+	{
+		Play.Fresh(1);
+		GameObject camera = Play.Find("Camera");
+		camera.SendMessage("ConnectGameCenterAndroid");
+		Engine.Run(0.1f);
+		int saved = 0;
+		GPGManager.saveSnapshotSucceededEvent += () => saved++;
+		camera.SendMessage("OpenShop");
+		camera.SendMessage("CloseLastOpenMenu");
+		Engine.Run(61f);
+		camera.SendMessage("OpenShop");
+		camera.SendMessage("CloseLastOpenMenu");
+		Engine.Run(0.1f);
+		Assert.Equal(1, saved);
+	}
+
+	[Fact]
 	public void SignedInBeforeTheGameSignsInSilentlyAfterStartAndLoadsTheCloudSave()
 	{
 		Play.Fresh(1);

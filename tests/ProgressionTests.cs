@@ -194,6 +194,21 @@ public class ProgressionTests
 		Assert.Null(GameObject.Find("Panel Piggy1"));
 	}
 
+	[Fact]
+	public void ABannerStillQueuedWhenTheLevelReloadsLeavesNoTraceAfterIt()
+	{
+		Play.Fresh(1);
+		Notifications notices = Play.Find("Camera").GetComponent<Notifications>();
+		Missionsets.NoticePig();
+		notices.AddMission(0);
+		notices.AddNoticeToQueue(5);
+		Play.Find("Camera").SendMessage("ResetProgress");
+		Engine.Frame();
+		Missionsets.NoticePig();
+		Play.Find("Panel Piggy1");
+		Assert.Null(GameObject.Find("Panel InfobarMission1"));
+	}
+
 	// Every block of the daily's stage knocked over, until the stage is won.
 	static void ToppleTheDaily()
 	{

@@ -404,6 +404,16 @@ public class RunTests
 		Play.Find("PurchaseTimer");
 		Assert.False(EndTimerNormal.CanCountDown);
 
+		// The first crate costs two gems: one is too few.
+		AfterTutorial();
+		GameMemory.FoundBug(1);
+		StartRun();
+		Shoot(10);
+		Engine.Run(2.5f);
+		Gui.UseAmmoCrate();
+		Assert.Equal(1, GameMemory.BugsDetected);
+		Play.Find("PurchaseTimer");
+
 		AfterTutorial();
 		GameMemory.BuyMetalAway(1);
 		StartRun();

@@ -68,7 +68,7 @@ public partial class GUIMaster : MonoBehaviour
 		}
 		else
 		{
-			if (ReturnForm.error == null && ReturnForm.text.Length > 0)
+			if (ReturnForm.error == null)
 			{
 				VoucherInputField.value = string.Empty;
 				StopPurchaseTimer();

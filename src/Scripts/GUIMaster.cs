@@ -716,7 +716,7 @@ public partial class GUIMaster : MonoBehaviour {
 		
 		LetsPlay.SetActive(true);
 		
-		if (!SaveGameCoolDown)
+		if (!SaveGameCoolDown && !SaveGameNow)
 		{
 			 Invoke("savemenow",60); 
 			SaveGameCoolDown = true;

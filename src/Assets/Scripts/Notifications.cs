@@ -8,7 +8,7 @@ public class Notifications : MonoBehaviour
     bool pig1Collected = false;
     const int PIG1 = 2;
     int MishVisible = 0;
-    private static List<int> NotList = new List<int>();
+    private List<int> NotList = new List<int>();
     private List<GameObject> NoticeList = new List<GameObject>();
     private List<GameObject> VisibleList = new List<GameObject>();
     private Vector3 FromPos = new Vector3(500, 0, 0);
@@ -136,7 +136,7 @@ public class Notifications : MonoBehaviour
 
     private void WaitTilDeath()
     {
-        if (VisibleList[0]!=null && VisibleList[0].GetComponent<TweenPosition>().enabled==false && !IsInvoking("ResetOne"))
+        if (VisibleList.Count>0 && VisibleList[0]!=null && VisibleList[0].GetComponent<TweenPosition>().enabled==false && !IsInvoking("ResetOne"))
         {
             VisibleList[0].GetComponent<TweenPosition>().from = new Vector3(500, VisibleList[0].transform.localPosition.y, 0);
             VisibleList[0].GetComponent<TweenPosition>().to = VisibleList[0].transform.localPosition;

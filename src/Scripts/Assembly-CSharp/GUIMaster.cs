@@ -8,6 +8,10 @@ public partial class GUIMaster : MonoBehaviour
 {
     public void UseAmmoCrate()
     {
+        if (GameMemory.SuppliesNeeded == 0)
+        {
+            GameMemory.SuppliesNeeded = 2;
+        }
         if (GameMemory.BugsDetected >= GameMemory.SuppliesNeeded && GameMemory.BugsDetected > 0 && Placement.LevelPlaying && !CheckingBlocks.celebration && CheckingBlocks.EndGameTimer > 0.25f)
         {
             if (!Placement.PlayDaily)

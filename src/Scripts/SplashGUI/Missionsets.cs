@@ -901,8 +901,8 @@ public Notifications Not;
 		}
 				
 		GameMemory.MST4 = GameMemory.Mission4Type.ToString();
-		GameMemory.MST5 = GameMemory.Mission4Type.ToString();
-		GameMemory.MST6 = GameMemory.Mission4Type.ToString();
+		GameMemory.MST5 = GameMemory.Mission5Type.ToString();
+		GameMemory.MST6 = GameMemory.Mission6Type.ToString();
 		P31Prefs.setString ("MST4", GameMemory.MST4);	
 		P31Prefs.setString ("MST5", GameMemory.MST5);	
 		P31Prefs.setString ("MST6", GameMemory.MST6);	

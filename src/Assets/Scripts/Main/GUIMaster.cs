@@ -36,7 +36,7 @@ public partial class GUIMaster : MonoBehaviour {
 		ReturnMissionVar.MissionDescription = Missionsets.MissionDescripText[MissionNumber];
 		ReturnMissionVar.MissionHeader = Missionsets.MissionTexts[MissionNumber];
 
-		float progressvar = (float) (valuesProgreso[MissionNumber] - missionStartPointvar[MissionNumber]) / (float) AmountNeeded[MissionNumber];
+		float progressvar = (float) progressMissionvar / (float) AmountNeeded[MissionNumber];
 
 		if( progressvar > 1)
 		{   
