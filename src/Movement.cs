@@ -156,17 +156,22 @@ public class Movement : MonoBehaviour {
 	
 	public static GameObject CurrentPowerUpEffect;
 	private int SpeedBoost;
+	private float DrivenPart;
 	
 	void Update () {
 		if(Right){
-			GameMemory.GMAmoutDriven += (int)((Speed+SpeedBoost)*Time.deltaTime*10);
-			GameMemory.DistanceDrivenStart += (int)((Speed+SpeedBoost)*Time.deltaTime*10);
+			DrivenPart += (Speed+SpeedBoost)*Time.deltaTime*10;
+			GameMemory.GMAmoutDriven += (int)DrivenPart;
+			GameMemory.DistanceDrivenStart += (int)DrivenPart;
+			DrivenPart -= (int)DrivenPart;
 			transform.RotateAround (Vector3.zero, Vector3.up, (Speed+SpeedBoost) * 1 * -Time.deltaTime);
 			TrainAnim.Right();
 			MustMove = true;
 		} else if (Left){
-			GameMemory.GMAmoutDriven += (int)((Speed+SpeedBoost)*Time.deltaTime*10);
-			GameMemory.DistanceDrivenStart += (int)((Speed+SpeedBoost)*Time.deltaTime*10);
+			DrivenPart += (Speed+SpeedBoost)*Time.deltaTime*10;
+			GameMemory.GMAmoutDriven += (int)DrivenPart;
+			GameMemory.DistanceDrivenStart += (int)DrivenPart;
+			DrivenPart -= (int)DrivenPart;
 			transform.RotateAround (Vector3.zero, Vector3.up, (Speed+SpeedBoost) * 1 * Time.deltaTime);
 			TrainAnim.Left();
 			MustMove = true;

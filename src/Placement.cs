@@ -320,11 +320,11 @@ public class Placement : MonoBehaviour
 
             GameObject CurStar = ObjectsSpawned[UnityEngine.Random.Range(0, ObjectsSpawned.Count)];
             
-            if (CurStar != null)
+            if (CurStar != null && ObjectsSpawned.Exists(o => o != null && !o.tag.Equals("Fill")))
             {
                 TalkingSheep.SendSheepIn(TalkingSheep.TalkCases.Perk);
 
-                while (CurStar.tag.Equals("Fill"))
+                while (CurStar == null || CurStar.tag.Equals("Fill"))
                 {
                     CurStar = ObjectsSpawned[UnityEngine.Random.Range(0, ObjectsSpawned.Count)];
                 }

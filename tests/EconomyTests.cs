@@ -248,6 +248,25 @@ public class EconomyTests
 	}
 
 	[Fact]
+	public void AGiftedGoldenPiggyAndTheRankTwentyPiggyAreGoldenAndCreditTheirGold()
+	{
+		Start();
+		PiggyBank table = Gui.PiggyBankPanel.GetComponent<BreakPig>().PigChances.GetComponent<PiggyBank>();
+		table.ChanceOfItem = table.ChanceOfGem = table.ChanceOfToken = 0;
+		table.ChanceOfGold = 100;
+		GameMemory.GMPig = 7;
+		Gui.GiftAReward("Gold Piggy", 1);
+		Engine.Frame();
+		Assert.Equal("2000 Gold", BreakThePiggy());
+		Assert.Equal(2000, GameMemory.ReadCoin());
+		BreakPig.RankTrackReward = true;
+		GameMemory.CurrentMissionLvl = 20;
+		Tap("Camera", "OpenPiggyBank");
+		Assert.Equal("2000 Gold", BreakThePiggy());
+		Assert.Equal(4000, GameMemory.ReadCoin());
+	}
+
+	[Fact]
 	public void LaterPiggiesDrawFromPiggyBanksLootTable()
 	{
 		Start();

@@ -150,6 +150,7 @@ public class RunTests
 		Assert.False(Play.Find("WheelDrive").GetComponent<AudioSource>().isPlaying);
 		Assert.True(Vector3.Distance(start, player.position) > 0.1f);
 		Assert.Equal(15.7f, player.position.magnitude, 2);
+		Assert.InRange(GameMemory.GMAmoutDriven, 9, 11);
 
 		Transform aim = Gui.MovementToUse.CamX.transform;
 		float yaw = aim.localEulerAngles.y;
@@ -319,6 +320,23 @@ public class RunTests
 			Assert.Equal(1, Placement.PiggyShot);
 		else
 			Assert.True(Play.Find("NinjaStar(Clone)").rigidbody.velocity.magnitude > 0f);
+	}
+
+	[Fact]
+	public void ShadowhoofThrowsNoStarWhenOnlyFillIsLeftStanding()
+	{
+		AfterTutorial();
+		GameMemory.SelectChar(10);
+		Random.seed = 1;
+		StartRun();
+		foreach (Transform spawned in Stage.SpawnHolder.transform)
+			if (!spawned.tag.Equals("Fill"))
+				Object.Destroy(spawned.gameObject);
+		Engine.Frame();
+		Stage.CurRound = 2;
+		Stage.Activate();
+		Engine.Run(1f);
+		Assert.Null(GameObject.Find("NinjaStar(Clone)"));
 	}
 
 	[Fact]

@@ -174,6 +174,7 @@ public class BreakPig : MonoBehaviour {
             else if (GameMemory.CurrentMissionLvl == 20) { 
                 DailyTextObj.SetActive(false);
                 PostPanel.SetActive(false);
+                IsGolden = true;
                 PigObj.renderer.material = Golden;
                 BGColored.color = new Color32(32, 218, 2, 255);
                 FarmerReward.SetActive(false);
@@ -491,6 +492,7 @@ public class BreakPig : MonoBehaviour {
         if(Gift.Equals("Gold Piggy")) {
             DailyTextObj.SetActive(false);
             PostPanel.SetActive(false);
+            IsGolden = true;
             PigObj.renderer.material = Golden;
             BGColored.color = new Color32(32, 218, 2, 255);
             FarmerReward.SetActive(false);
@@ -1141,7 +1143,7 @@ public class BreakPig : MonoBehaviour {
         if (GoldCurCount >= GoldGained) { //Exit
             GoldCurCount = GoldGained;
             CancelInvoke("GoldCounting");
-            if (GoldGained != 0 && !GiftedRewardExit) {
+            if (GoldGained != 0 && (!GiftedRewardExit || IsGolden)) {
                 GameMemory.FreeCoin(GoldGained);
             }
         }
