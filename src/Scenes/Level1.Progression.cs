@@ -68,6 +68,7 @@ public static partial class Level1 {
 		tut.G4 = TutorialPanel(overlay, "G4", out tut.TG4, cam, "Panel5");
 		tut.AG1 = tut.G4.AddComponent<TweenAlphaDif>();
 		tut.AG1.Alphas = new TweenAlpha[] { Tween<TweenAlpha>(tut.G4, 0.5f), Tween<TweenAlpha>(tut.G4, 0.5f) };
+		tut.AG1.Alphas[0].from = tut.AG1.Alphas[1].to = 0f;
 		tut.G5 = TutorialPanel(overlay, "G5", out tut.TG5, cam, "Panel6");
 		tut.G6 = TutorialPanel(overlay, "G6", out tut.TG6, cam, "Panel7");
 		tut.G7 = TutorialPanel(overlay, "G7", out tut.TG7, cam, null);

@@ -3,6 +3,7 @@ using UnityEngine;
 public class TextPopping : MonoBehaviour {
 
 	public void StartTimer() {
+        CancelInvoke("SelfDes");
         Invoke("SelfDes", 3f);
     }
 

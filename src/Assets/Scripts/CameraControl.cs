@@ -24,6 +24,11 @@ public class CameraControl : MonoBehaviour {
 	private void FixedUpdate () {
 		if(!Placement.LevelPlaying){
 			shakefromhere = false;
+			if(ShakeTime < 0.2f){
+				transform.localPosition = StartPos;
+				ShakeTime = 0.2f;
+				ShakeAmount = 0.05f;
+			}
 		}
 		if(!shakefromhere && Placement.LevelPlaying){
 			shakefromhere = true;

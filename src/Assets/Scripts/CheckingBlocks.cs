@@ -453,7 +453,7 @@ public class CheckingBlocks : MonoBehaviour {
 					
 					if(Movement.MustMove){
 						Movement.MustMoveRounds ++;
-						if(Movement.MustMoveRounds >= 5){
+						if(Movement.MustMoveRounds == 5){
 							if(GameMemory.AndroidIsSignedIn == 1){
 								PlayGameServices.unlockAchievement( "ACHIEVEMENT_ID_MOUNTAIN_DRIVER" , true );
 							}

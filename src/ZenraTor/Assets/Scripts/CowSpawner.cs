@@ -268,7 +268,7 @@ public class CowSpawner : MonoBehaviour
 	}
 	if(ThisCow == CowType.RandomSpecialCow)
 	{
-		ThisCow = 	CowAFTERADD[Random.Range(0,CowAFTERADD.Length)];
+		ThisCow = 	CowSpecialTypes[Random.Range(0,CowSpecialTypes.Length)];
 		return CowChoose();
 		
 	}
@@ -300,7 +300,7 @@ public class CowSpawner : MonoBehaviour
 	float randRoll = Random.Range(0,101);
 	if(ThisCow == CowType.DefaultCow)
 	{
-		if(!CheckedSpawn && GameMemory.CurrentRound > 1 && randRoll>ChanceToSpawnNormal || Placement.CowsSpawned >= Placement.MaxCowSpwn)
+		if(!CheckedSpawn && GameMemory.CurrentRound > 1 && randRoll>ChanceToSpawnNormal && !Placement.PlayDaily || Placement.CowsSpawned >= Placement.MaxCowSpwn)
 		{
 			Destroy(gameObject);
 			return false;
@@ -333,7 +333,7 @@ public class CowSpawner : MonoBehaviour
 	}
 	if(ThisCow == CowType.RocketCow)
 	{
-		if(!CheckedSpawn && GameMemory.CurrentRound > 1 && randRoll>ChanceToSpawnRocket || Placement.CowsSpawned >= Placement.MaxCowSpwn)
+		if(!CheckedSpawn && GameMemory.CurrentRound > 1 && randRoll>ChanceToSpawnRocket && !Placement.PlayDaily || Placement.CowsSpawned >= Placement.MaxCowSpwn)
 		{
 			Destroy(gameObject);
 			return false;
@@ -365,11 +365,14 @@ public class CowSpawner : MonoBehaviour
 		Position = Cow.transform.localPosition;
 		Rotation = Cow.transform.localEulerAngles;
 		CowPos = Cow.transform.localPosition;
+		if(UpgradeLvlDaily!=0)
+		{Cow.GetComponent<RocketCowHolder>().RCS.DUL=UpgradeLvlDaily;
+		}
 		return true;
 	}
 	if(ThisCow == CowType.BombCow)
 	{
-		if(!CheckedSpawn && GameMemory.CurrentRound > 1 && randRoll>ChanceToSpawnBomb || Placement.CowsSpawned >= Placement.MaxCowSpwn)
+		if(!CheckedSpawn && GameMemory.CurrentRound > 1 && randRoll>ChanceToSpawnBomb && !Placement.PlayDaily || Placement.CowsSpawned >= Placement.MaxCowSpwn)
 		{
 			Destroy(gameObject);
 			return false;
@@ -398,6 +401,9 @@ public class CowSpawner : MonoBehaviour
 		Position = Cow.transform.localPosition;
 		Rotation = Cow.transform.localEulerAngles;
 		CowPos = Cow.transform.localPosition;
+		if(UpgradeLvlDaily!=0)
+		{Cow.GetComponent<Bomb>().DUL=UpgradeLvlDaily;
+		}
 		return true;
 	}
 	if(ThisCow == CowType.PiggyBank)

@@ -8,7 +8,7 @@ public class CowTile : MonoBehaviour {
 	
 	private void OnCollisionEnter (Collision coll)
 	{
-			if(coll.collider.tag.Equals("Proj"))
+			if(coll.collider.tag.Equals("Proj") && life > 0)
 			{
 				life -=1;
 				renderer.material.mainTextureOffset = CowVector2[life];

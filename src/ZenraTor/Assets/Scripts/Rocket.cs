@@ -223,6 +223,7 @@ public void ResetRocket()
 	CancelInvoke("TimeOut");
 	CancelInvoke("FlightSoundStart");
 	CancelInvoke("Fly");
+	CancelInvoke("EndSound");
 	flying = false;
 	FlightSoundOn = false;
 }

@@ -667,6 +667,7 @@ public class TalkingSheep : MonoBehaviour {
             STalkAppear.enabled = true;
             STalkAppear.Play();
 
+            instance.CancelInvoke("SendSheepAway");
             instance.Invoke("SendSheepAway", 2.9f);
 
         }
@@ -741,7 +742,7 @@ public class TalkingSheep : MonoBehaviour {
         STalkDissapearLabel.enabled = false;
 
 
-        STalkAppear.gameObject.transform.localScale = STalkAppearLabel.from;
+        STalkAppear.gameObject.transform.localScale = STalkAppear.from;
         SOutInTalk.gameObject.transform.localPosition = SOutInTalk.positions[0].from;
         SSheepHolderObj.SetActive(false);
 
