@@ -53,6 +53,63 @@ public class ServicesTests
 		Assert.Equal(new[] { "ROBIN MEADOW 2400", "ALEX HILL 1300", "SAM SHEPHERD 900", "KIM FOLD 650" }, ladder);
 	}
 
+	// The ladder as its rows show it, once loaded: position, name, score.
+	static string[] Ladder()
+	{
+		Assert.False(Play.Find("FriendList").GetComponent<FriendList>().loadingP.activeSelf);
+		return FriendsScript.FriendList.Select(f => f.FbarObj.UPositionNr.text + " " + f.FbarObj.UName.text + " " + f.FbarObj.UScore.text).OrderBy(r => r).ToArray();
+	}
+
+	// A friend with no row yet (one who has just started playing, or the player's own entry made
+	// again at sign-in) gets a row when the ladder opens again, the same day and on a new day.
+	[Fact]
+	public void AFriendWithNoRowYetGetsOneWhenTheLadderOpensAgain()
+	{
+		Start();
+		GameMemory.BestScore = 900;
+		ConnectToFacebook();
+		string[] ladder = { "1 ROBIN MEADOW 2400", "2 ALEX HILL 1300", "3 SAM SHEPHERD 900", "4 KIM FOLD 650", "5 JO PASTURE 0" };
+		string log = Play.Logged(() =>
+		{
+			FriendsScript.AddFriend("Jo Pasture", "10000000005", 0, "http://graph.facebook.com/10000000005/picture", null, null);
+			Tap("CloseLastOpenMenu");
+			Tap("OpenFriends");
+			Engine.Run(1f);
+			Assert.Equal(ladder, Ladder());
+			for (int day = 0; day < 2; day++)
+			{
+				if (day == 1)
+				{
+					P31Prefs.setInt("DailyTimerDay", 0);
+					Engine.Run(60f);
+				}
+				FriendsScript.FriendList.RemoveAll(f => f.ID == GameMemory.MEID);
+				FriendsScript.AddFriend(GameMemory.MENAME, GameMemory.MEID, GameMemory.BestScore, GameMemory.MePICLink, null, null);
+				Tap("CloseLastOpenMenu");
+				Tap("OpenFriends");
+				Engine.Run(1f);
+				Assert.Equal(ladder, Ladder());
+			}
+		});
+		Assert.DoesNotContain("Exception", log);
+	}
+
+	// The score server answering an error page instead of a friend's score: that friend has none yet.
+	[Fact]
+	public void AnErrorPageForAFriendsScoreCountsAsNoScoreAndTheLadderStillLoads()
+	{
+		Start();
+		GameMemory.BestScore = 900;
+		WWWForm form = new WWWForm();
+		form.AddField("user", "10000000003");
+		form.AddField("score", "<html><body>503 Service Unavailable</body></html>");
+		new WWW("http://scores.example/redirect.php", form);
+		Engine.Frame();
+		string log = Play.Logged(ConnectToFacebook);
+		Assert.DoesNotContain("Exception", log);
+		Assert.Equal(new[] { "1 ROBIN MEADOW 2400", "2 SAM SHEPHERD 900", "3 KIM FOLD 650", "4 ALEX HILL 0" }, Ladder());
+	}
+
 	[Fact]
 	public void BraggingInvitingAndLikingOpenTheDialogsAndPagesAndALikeCountsOnce()
 	{

@@ -88,7 +88,9 @@ public class LoadGame : MonoBehaviour {
                 int GL_MAX_TEXTURE_SIZE = glesJavaClass.GetStatic<int>("GL_MAX_TEXTURE_SIZE");
                 glesJavaClass.CallStatic("glGetIntegerv", GL_MAX_TEXTURE_SIZE, intBuffer);
 
-                return intBuffer.Call<int>("get", 0);
+                int MaxTextureSize = intBuffer.Call<int>("get", 0);
+                intBuffer.Dispose();
+                return MaxTextureSize;
             }
         }
     }

@@ -802,6 +802,7 @@ public partial class GUIMaster : MonoBehaviour {
           for(int i=0; i<size; ++i) {
               AndroidJavaObject app = list.Call<AndroidJavaObject>("get",i);
               string packageName = app.Get<string>("packageName");
+              app.Dispose();
               if(packageName.CompareTo(package) == 0){
                   return true;
               }

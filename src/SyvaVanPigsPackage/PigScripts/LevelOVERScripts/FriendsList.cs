@@ -71,7 +71,7 @@ public class FriendList : MonoBehaviour
 			{
 				string textIt = w.text.ToString();
 				string[] splitIt = textIt.Split(new char[]{':'});
-				ScoreToReceive = int.Parse(splitIt[0]);
+				int.TryParse(splitIt[0], out ScoreToReceive);
 			}
 		}
 	}
@@ -178,11 +178,11 @@ public class FriendList : MonoBehaviour
 				}
 			}
 
-			if (DailyTimer.LoadScoresAgain || ListOfIDs.Count == 0)
+			if (DailyTimer.LoadScoresAgain || ListOfIDs.Count == 0 || ThisFriendList.Exists(delegate(Friend f) { return f.FbarObj == null; }))
 			{
 				foreach(Friend fd in ThisFriendList)
 				{
-					if(!ListOfIDs.Contains(fd.ID))
+					if(fd.FbarObj == null)
 					{
 						GameObject temp = Instantiate(FriendTempObj) as GameObject;
 						temp.transform.parent = ObjHolder.transform;
