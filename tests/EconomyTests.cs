@@ -254,6 +254,7 @@ public class EconomyTests
 		PiggyBank table = Gui.PiggyBankPanel.GetComponent<BreakPig>().PigChances.GetComponent<PiggyBank>();
 		table.ChanceOfItem = table.ChanceOfGem = table.ChanceOfToken = 0;
 		table.ChanceOfGold = 100;
+		table.CVLargeGoldPile = 0;
 		GameMemory.GMPig = 7;
 		Gui.GiftAReward("Gold Piggy", 1);
 		Engine.Frame();
