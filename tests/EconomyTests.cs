@@ -5,6 +5,7 @@ using Xunit;
 public class EconomyTests
 {
 	static GUIMaster Gui { get { return Play.Find("Camera").GetComponent<GUIMaster>(); } }
+	static PiggyBank LootTable { get { return Gui.PiggyBankPanel.GetComponent<BreakPig>().PigChances.GetComponent<PiggyBank>(); } }
 
 	// A new install, in English, on this machine's network.
 	static void Start()
@@ -251,7 +252,7 @@ public class EconomyTests
 	public void AGiftedGoldenPiggyAndTheRankTwentyPiggyAreGoldenAndCreditTheirGold()
 	{
 		Start();
-		PiggyBank table = Gui.PiggyBankPanel.GetComponent<BreakPig>().PigChances.GetComponent<PiggyBank>();
+		PiggyBank table = LootTable;
 		table.ChanceOfItem = table.ChanceOfGem = table.ChanceOfToken = 0;
 		table.ChanceOfGold = 100;
 		table.CVLargeGoldPile = 0;
@@ -271,7 +272,7 @@ public class EconomyTests
 	public void LaterPiggiesDrawFromPiggyBanksLootTable()
 	{
 		Start();
-		PiggyBank table = Gui.PiggyBankPanel.GetComponent<BreakPig>().PigChances.GetComponent<PiggyBank>();
+		PiggyBank table = LootTable;
 		table.ChanceOfGold = table.ChanceOfItem = table.ChanceOfGem = 0;
 		table.ChanceOfToken = 100;
 		table.CPirateHat = table.CSoldierHat = 0;
