@@ -264,7 +264,7 @@ public partial class GUIMaster : MonoBehaviour
 		}
 	}
 
-	public void LikeOBDARIXOnFB ()
+	public void LikeALLCAPSOnFB ()
 	{	
 		if (GameMemory.ACFBLiked == 0 && Loads.HasInternet == true) {
 			PreALLCAPSFBLike.SetActive (false);
@@ -278,7 +278,7 @@ public partial class GUIMaster : MonoBehaviour
 			}
 			Prime31.FlurryAnalytics.logEvent ("Chose To Like ALL CAPS", false);
 		} else if (!Loads.HasInternet) {
-			TestIfConnection ("FBOBDARIX");
+			TestIfConnection ("FBALLCAPS");
 		}
 	}
 

@@ -648,9 +648,9 @@ public partial class GUIMaster : MonoBehaviour {
             {
                 LikeBlockAmokOnFB();
             }
-            else if (RequestFor.Equals("FBOBDARIX"))
+            else if (RequestFor.Equals("FBALLCAPS"))
             {
-                LikeOBDARIXOnFB();
+                LikeALLCAPSOnFB();
             }
 		}
         if(!Loads.HasInternet)

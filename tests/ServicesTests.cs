@@ -123,7 +123,7 @@ public class ServicesTests
 			Engine.Run(0.2f);
 			Tap("OpenFreeGold");
 			Tap("LikeBlockAmokOnFB");
-			Tap("LikeOBDARIXOnFB");
+			Tap("LikeALLCAPSOnFB");
 			Tap("LikeBlockAmokOnFB");
 		});
 		Assert.Contains("Facebook share dialog: {contentURL=http://facebook.com/BlockAmok, title=Block Amok, imageURL=http://game-server.example/FBBA.png, "
