@@ -451,7 +451,7 @@ public partial class GUIMaster : MonoBehaviour
 		ShotsLeftLabel.color = new Color (1F, 1F, 1F, 1F);
 		GameMemory.SaveDailyWagon (GameMemory.LastWagonUsed);
 		switch (Placement.ReadDailyWagon ()) {
-		case RandomDailyList.WagonChosenDaily.wagon:
+		case RandomDailyList.WagonChosenDaily.oldlucky:
 			if (GameMemory.LastWagonUsed != 0) {
 				WagonChosen.SetWagon (0);
 			}

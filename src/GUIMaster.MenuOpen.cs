@@ -550,7 +550,7 @@ public partial class GUIMaster : MonoBehaviour
 						this.TankPic.SetActive(false);
 						this.JuggaAmmo.SetActive(false);
 						this.JuggaPic.SetActive(false);
-						if (Placement.ReadDailyWagon() == RandomDailyList.WagonChosenDaily.Wagon)
+						if (Placement.ReadDailyWagon() == RandomDailyList.WagonChosenDaily.oldlucky)
 						{
 							this.WagonAmmo.SetActive(true);
 							this.WagonPic.SetActive(true);
@@ -1468,7 +1468,7 @@ public partial class GUIMaster : MonoBehaviour
 					this.CarAmmoDaily.SetActive(false);
 					this.TankAmmoDaily.SetActive(false);
 					this.JuggaAmmoDaily.SetActive(false);
-					if (Placement.ReadDailyWagon() == RandomDailyList.WagonChosenDaily.Wagon)
+					if (Placement.ReadDailyWagon() == RandomDailyList.WagonChosenDaily.oldlucky)
 					{
 						this.WagonAmmoDaily.SetActive(true);
 					}

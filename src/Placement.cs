@@ -1316,7 +1316,7 @@ public class Placement : MonoBehaviour
 
       
 
-        if (WagonDailyChosen == RandomDailyList.WagonChosenDaily.outlaw)
+        if (WagonDailyChosen == RandomDailyList.WagonChosenDaily.oldlucky)
         {
             DailyBallNumber = Placement.DailySingleModule.GetComponent<DailyModuleInfo>().BallAmoutOL;
         }

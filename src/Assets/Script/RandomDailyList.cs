@@ -3,7 +3,7 @@ using UnityEngine;
 // The 400 daily challenges: the level module and the vehicle of each day (FillDailyList draws them in the editor).
 public class RandomDailyList : MonoBehaviour {
 
-	public enum WagonChosenDaily { outlaw = 0, oldlucky = outlaw, wagon = outlaw, Wagon = outlaw, farmland, redbandit, blockhunter, juggernaut };
+	public enum WagonChosenDaily { oldlucky, farmland, redbandit, blockhunter, juggernaut };
 
 	[System.Serializable] public class DailyEntry {
 		public int ModuleChosenForThisDay;
