@@ -57,8 +57,7 @@ public partial class GUIMaster : MonoBehaviour
             dictionary.Add("Wagon Used", GameMemory.LastWagonUsed.ToString());
             dictionary.Add("Stage Reached", GameMemory.CurrentRound.ToString());
             dictionary.Add("Gems Needed", GameMemory.SuppliesNeeded.ToString());
-            Dictionary<string, string> parameters = dictionary;
-            FlurryAnalytics.logEvent("Used Gems for Ammunition", parameters);
+            FlurryAnalytics.logEvent("Used Gems for Ammunition", dictionary);
         }
         else if (GameMemory.BugsDetected < GameMemory.SuppliesNeeded && Placement.LevelPlaying && !CheckingBlocks.celebration || GameMemory.BugsDetected == 0 && Placement.LevelPlaying && !CheckingBlocks.celebration)
         {
@@ -78,8 +77,7 @@ public partial class GUIMaster : MonoBehaviour
             dictionary2.Add("Stage Reached", GameMemory.CurrentRound.ToString());
             dictionary2.Add("Gems Needed", GameMemory.SuppliesNeeded.ToString());
             dictionary2.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            Dictionary<string, string> parameters2 = dictionary2;
-            FlurryAnalytics.logEvent("Cant afford Gems for Ammunition", parameters2);
+            FlurryAnalytics.logEvent("Cant afford Gems for Ammunition", dictionary2);
         }
     }
 
@@ -111,8 +109,7 @@ public partial class GUIMaster : MonoBehaviour
             dictionary.Add("Wagon Used", GameMemory.LastWagonUsed.ToString());
             dictionary.Add("Stage Reached", GameMemory.CurrentRound.ToString());
             dictionary.Add("Current PowerShots", GameMemory.PowerAmmo.ToString());
-            Dictionary<string, string> parameters = dictionary;
-            FlurryAnalytics.logEvent("Used Powershots", parameters);
+            FlurryAnalytics.logEvent("Used Powershots", dictionary);
         }
     }
 
@@ -144,8 +141,7 @@ public partial class GUIMaster : MonoBehaviour
             dictionary.Add("Wagon Used", GameMemory.LastWagonUsed.ToString());
             dictionary.Add("Stage Reached", GameMemory.CurrentRound.ToString());
             dictionary.Add("Current Zappers", GameMemory.MetalAway.ToString());
-            Dictionary<string, string> parameters = dictionary;
-            FlurryAnalytics.logEvent("Used Metal Zapper", parameters);
+            FlurryAnalytics.logEvent("Used Metal Zapper", dictionary);
         }
         else if (GameMemory.MetalAway > 0 && Placement.ThisMuchMetal == 0 && Placement.LevelPlaying && !CheckingBlocks.celebration)
         {
@@ -203,8 +199,7 @@ public partial class GUIMaster : MonoBehaviour
         dictionary.Add("Vehicle Used", GameMemory.LastWagonUsed.ToString());
         dictionary.Add("Character Used", GameMemory.LastCharUsed.ToString());
         dictionary.Add("Reason", "Lost");
-        Dictionary<string, string> parameters = dictionary;
-        FlurryAnalytics.logEvent("Run Ended", parameters);
+        FlurryAnalytics.logEvent("Run Ended", dictionary);
         if (GameMemory.TUTORIALENABLED == 1)
         {
             GameOverTimerNoReSupply.SetActive(false);
@@ -380,8 +375,7 @@ public partial class GUIMaster : MonoBehaviour
             Wagon.CamToMenu();
         }
         Placement.PlayDaily = false;
-        int @int = P31Prefs.getInt("ShowNoRate");
-        if (@int == 0 && !PiggyBankPanel.activeSelf && CanShowRateOnce && (GameMemory.GamesPlayedCount == 20 || GameMemory.GamesPlayedCount == 40 || (GameMemory.CurrentMissionBonus == 3 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 6 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 9 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 12 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 15 && GameMemory.HasShownRate == 0)))
+        if (P31Prefs.getInt("ShowNoRate") == 0 && !PiggyBankPanel.activeSelf && CanShowRateOnce && (GameMemory.GamesPlayedCount == 20 || GameMemory.GamesPlayedCount == 40 || (GameMemory.CurrentMissionBonus == 3 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 6 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 9 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 12 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 15 && GameMemory.HasShownRate == 0)))
         {
             CanShowRateOnce = false;
             MenuOpen(Menus.Rating);
@@ -468,8 +462,7 @@ public partial class GUIMaster : MonoBehaviour
             Wagon.CamToMenu();
         }
         Placement.PlayDaily = false;
-        int @int = P31Prefs.getInt("ShowNoRate");
-        if (@int == 0 && !PiggyBankPanel.activeSelf)
+        if (P31Prefs.getInt("ShowNoRate") == 0 && !PiggyBankPanel.activeSelf)
         {
             if (GameMemory.GamesPlayedCount == 20 || GameMemory.GamesPlayedCount == 40 || (GameMemory.CurrentMissionBonus == 3 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 6 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 9 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 12 && GameMemory.HasShownRate == 0) || (GameMemory.CurrentMissionBonus == 15 && GameMemory.HasShownRate == 0))
             {
@@ -511,15 +504,13 @@ public partial class GUIMaster : MonoBehaviour
             GameMemory.CurrentStars -= 5;
             if (GameMemory.CurrentMissionLvl >= 50)
             {
-                GameObject[] wagonsToShowEndGame = WagonsToShowEndGame;
-                foreach (GameObject gameObject in wagonsToShowEndGame)
+                foreach (GameObject wagon in WagonsToShowEndGame)
                 {
-                    gameObject.SetActive(false);
+                    wagon.SetActive(false);
                 }
-                GameObject[] sheepsToShowEndGame = SheepsToShowEndGame;
-                foreach (GameObject gameObject2 in sheepsToShowEndGame)
+                foreach (GameObject sheep in SheepsToShowEndGame)
                 {
-                    gameObject2.SetActive(false);
+                    sheep.SetActive(false);
                 }
                 BreakPig.OnWayQuit = false;
                 CheckingBlocks.PigOn = true;
@@ -531,15 +522,13 @@ public partial class GUIMaster : MonoBehaviour
             if (GameMemory.CurrentMissionLvl < 50)
             {
                 GameMemory.MissionAdvance();
-                GameObject[] wagonsToShowEndGame2 = WagonsToShowEndGame;
-                foreach (GameObject gameObject3 in wagonsToShowEndGame2)
+                foreach (GameObject wagon in WagonsToShowEndGame)
                 {
-                    gameObject3.SetActive(false);
+                    wagon.SetActive(false);
                 }
-                GameObject[] sheepsToShowEndGame2 = SheepsToShowEndGame;
-                foreach (GameObject gameObject4 in sheepsToShowEndGame2)
+                foreach (GameObject sheep in SheepsToShowEndGame)
                 {
-                    gameObject4.SetActive(false);
+                    sheep.SetActive(false);
                 }
                 CameraFor3D.enabled = true;
                 MenuOpen(Menus.RankUp);

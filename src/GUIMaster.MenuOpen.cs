@@ -525,8 +525,6 @@ public partial class GUIMaster : MonoBehaviour
 			int j;
 			int k;
 			Dictionary<string, string> dictionary;
-			Dictionary<string, string> dictionary2;
-			Dictionary<string, string> parameters2;
 			if (MenuToOpen == GUIMaster.Menus.Daily)
 			{
 				this.DailyReminder.SetActive(false);
@@ -1451,8 +1449,7 @@ public partial class GUIMaster : MonoBehaviour
 					dictionary.Add("Daily Played", GameMemory.CurrentDailyDay.ToString());
 					dictionary.Add("Vehicle Used", GameMemory.LastWagonUsed.ToString());
 					dictionary.Add("Character Used", GameMemory.LastCharUsed.ToString());
-					dictionary2 = dictionary;
-					FlurryAnalytics.logEvent("Daily Run Won", dictionary2);
+					FlurryAnalytics.logEvent("Daily Run Won", dictionary);
 				}
 				else
 				{
@@ -1461,8 +1458,7 @@ public partial class GUIMaster : MonoBehaviour
 					dictionary.Add("Daily Played", GameMemory.CurrentDailyDay.ToString());
 					dictionary.Add("Vehicle Used", GameMemory.LastWagonUsed.ToString());
 					dictionary.Add("Character Used", GameMemory.LastCharUsed.ToString());
-					parameters2 = dictionary;
-					FlurryAnalytics.logEvent("Daily Run Lost", parameters2);
+					FlurryAnalytics.logEvent("Daily Run Lost", dictionary);
 					this.WagonAmmoDaily.SetActive(false);
 					this.TrainAmmoDaily.SetActive(false);
 					this.CarAmmoDaily.SetActive(false);

@@ -536,7 +536,6 @@ public partial class GUIMaster : MonoBehaviour
 
     public void BuyMetalZapper()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.ReadCoin() >= Prices.Szappercost)
         {
@@ -547,23 +546,20 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current Zappers", GameMemory.MetalAway.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought Metal Zapper", myTitles);
+            FlurryAnalytics.logEvent("Bought Metal Zapper", myParams);
         }
         else
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current Zappers", GameMemory.MetalAway.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Couldnt Afford Zapper", myTitles);
+            FlurryAnalytics.logEvent("Couldnt Afford Zapper", myParams);
 
             MenuOpen(Menus.GOGChoser);
         }
     }
     public void BuyPowerShot()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.ReadCoin() >= Prices.SPowercost)
         {
@@ -574,23 +570,20 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current PowerShots", GameMemory.PowerAmmo.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought PowerShot", myTitles);
+            FlurryAnalytics.logEvent("Bought PowerShot", myParams);
         }
         else
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current Zappers", GameMemory.PowerAmmo.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Couldnt Afford PowerShot", myTitles);
+            FlurryAnalytics.logEvent("Couldnt Afford PowerShot", myParams);
 
             MenuOpen(Menus.GOGChoser);
         }
     }
     public void BuyPiggybank()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.ReadCoin() >= Prices.Spigcost)
         {
@@ -601,15 +594,13 @@ public partial class GUIMaster : MonoBehaviour
 
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought PiggyBank", myTitles);
+            FlurryAnalytics.logEvent("Bought PiggyBank", myParams);
         }
         else
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Couldnt Afford PiggyBank", myTitles);
+            FlurryAnalytics.logEvent("Couldnt Afford PiggyBank", myParams);
             //Cant Afford
             MenuOpen(Menus.GOGChoser);
         }
@@ -617,7 +608,6 @@ public partial class GUIMaster : MonoBehaviour
 
     private void UpgradeCashCow()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.CashCowUpgradeLevel < 6 && GameMemory.ReadCoin() >= Prices.SCowUP[GameMemory.CashCowUpgradeLevel])
         {
@@ -640,8 +630,7 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current CashCow Lvl", GameMemory.CashCowUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought Upgrade CashCow", myTitles);
+            FlurryAnalytics.logEvent("Bought Upgrade CashCow", myParams);
         }
         else if (GameMemory.CashCowUpgradeLevel < 6)
         {
@@ -649,15 +638,13 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current CashCow Lvl", GameMemory.CashCowUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Cant afford Upgrade CashCow", myTitles);
+            FlurryAnalytics.logEvent("Cant afford Upgrade CashCow", myParams);
             //Cant Afford
             MenuOpen(Menus.GOGChoser);
         }
     }
     private void UpgradeExplosionCow()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.ExplosionCowUpgradeLevel < 6 && GameMemory.ReadCoin() >= Prices.SCowUP[GameMemory.ExplosionCowUpgradeLevel])
         {
@@ -680,23 +667,20 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current BombCow Lvl", GameMemory.ExplosionCowUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought Upgrade BombCow", myTitles);
+            FlurryAnalytics.logEvent("Bought Upgrade BombCow", myParams);
         }
         else if (GameMemory.ExplosionCowUpgradeLevel < 6)
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current BombCow Lvl", GameMemory.ExplosionCowUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Cant afford Upgrade BombCow", myTitles);
+            FlurryAnalytics.logEvent("Cant afford Upgrade BombCow", myParams);
             //Cant Afford
             MenuOpen(Menus.GOGChoser);
         }
     }
     private void UpgradeRocketCow()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.RocketCowUpgradeLevel < 6 && GameMemory.ReadCoin() >= Prices.SCowUP[GameMemory.RocketCowUpgradeLevel])
         {
@@ -720,23 +704,20 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current RockCow Lvl", GameMemory.RocketCowUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought Upgrade RockCow", myTitles);
+            FlurryAnalytics.logEvent("Bought Upgrade RockCow", myParams);
         }
         else if (GameMemory.RocketCowUpgradeLevel < 6)
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current RockCow Lvl", GameMemory.RocketCowUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Cant afford Upgrade RockCow", myTitles);
+            FlurryAnalytics.logEvent("Cant afford Upgrade RockCow", myParams);
             //Cant Afford
             MenuOpen(Menus.GOGChoser);
         }
     }
     private void UpgradeSpeed()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.SpeedUpgradeLevel < 6 && GameMemory.ReadCoin() >= Prices.SCowUP[GameMemory.SpeedUpgradeLevel])
         {
@@ -772,23 +753,20 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current SpeedCow Lvl", GameMemory.SpeedUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought Upgrade SpeedCow", myTitles);
+            FlurryAnalytics.logEvent("Bought Upgrade SpeedCow", myParams);
         }
         else if (GameMemory.SpeedUpgradeLevel < 6)
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current SpeedCow Lvl", GameMemory.SpeedUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Cant afford Upgrade SpeedCow", myTitles);
+            FlurryAnalytics.logEvent("Cant afford Upgrade SpeedCow", myParams);
             //Cant Afford
             MenuOpen(Menus.GOGChoser);
         }
     }
     private void UpgradePiggy()
     {
-        Dictionary<string, string> myTitles;
         Dictionary<string, string> myParams;
         if (GameMemory.PiggyBankUpgradeLevel < 6 && GameMemory.ReadCoin() >= Prices.SCowUP[GameMemory.PiggyBankUpgradeLevel])
         {
@@ -812,16 +790,14 @@ public partial class GUIMaster : MonoBehaviour
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current PiggyBank Lvl", GameMemory.PiggyBankUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Bought Upgrade PiggyBank", myTitles);
+            FlurryAnalytics.logEvent("Bought Upgrade PiggyBank", myParams);
         }
         else if (GameMemory.PiggyBankUpgradeLevel < 6)
         {
             myParams = new Dictionary<string, string>();
             myParams.Add("Current Gold", GameMemory.Coins.ToString());
             myParams.Add("Current PiggyBank Lvl", GameMemory.PiggyBankUpgradeLevel.ToString());
-            myTitles = myParams;
-            FlurryAnalytics.logEvent("Cant afford Upgrade PiggyBank", myTitles);
+            FlurryAnalytics.logEvent("Cant afford Upgrade PiggyBank", myParams);
             //Cant Afford
             MenuOpen(Menus.GOGChoser);
         }
