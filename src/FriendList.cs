@@ -69,7 +69,7 @@ public class FriendList : MonoBehaviour
 			
 			if (w.text != null && !w.text.Equals(string.Empty))
 			{
-				string textIt = w.text.ToString();
+				string textIt = w.text;
 				string[] splitIt = textIt.Split(new char[]{':'});
 				int.TryParse(splitIt[0], out ScoreToReceive);
 			}
@@ -200,7 +200,7 @@ public class FriendList : MonoBehaviour
 						w = new WWW("http://scores.example/fetch.php", form);
 
 						yield return StartCoroutine(register(w));
-						fd.Score = int.Parse(ScoreToReceive.ToString());
+						fd.Score = ScoreToReceive;
 
 						if(GameMemory.MEID.Equals(fd.ID))
 						{
@@ -214,7 +214,7 @@ public class FriendList : MonoBehaviour
 							}
 							else
 							{
-								fd.Score = int.Parse(GameMemory.BestScore.ToString());
+								fd.Score = GameMemory.BestScore;
 								StartCoroutine("PostOwnScore");
 								Debug.Log("post first");
 							}
@@ -271,7 +271,7 @@ public class FriendList : MonoBehaviour
 						w = new WWW("http://scores.example/fetch.php", form);
 						
 						yield return StartCoroutine(register(w));
-						fd.Score = int.Parse(ScoreToReceive.ToString());
+						fd.Score = ScoreToReceive;
 
 						if(GameMemory.MEID.Equals(fd.ID))
 						{
@@ -284,7 +284,7 @@ public class FriendList : MonoBehaviour
 									PlayGameServices.submitScore("LEADERBOARD_ID_PLACEHOLDER",GameMemory.BestScore,string.Empty);
 							}else
 							{
-								fd.Score = int.Parse(GameMemory.BestScore.ToString());
+								fd.Score = GameMemory.BestScore;
 							}
 
 							StartCoroutine("PostOwnScore");

@@ -273,7 +273,7 @@ public partial class GUIMaster : MonoBehaviour
             GameMemory.CowsSinceRunStart = 0;
             GameMemory.SuppliesNeeded = 0;
             GameMemory.CurrentScore = 0;
-            GameMemoryController.GetComponent<Placement>().GetComponent<Placement>().InitiateNewRound();
+            GameMemoryController.GetComponent<Placement>().InitiateNewRound();
             ScoreMultiplierGame.text = GameMemory.CurrentMissionLvl.ToString();
             ShotsLeftLabel.text = Movement.ShotsAvailable.ToString();
             InGameHolder.SetActive(true);
@@ -305,7 +305,7 @@ public partial class GUIMaster : MonoBehaviour
             GameMemory.BlocksSinceRunStart = 0;
             GameMemory.CowsSinceRunStart = 0;
             GameMemory.SuppliesNeeded = 0;
-            GameMemoryController.GetComponent<Placement>().GetComponent<Placement>().InitiateNewRound();
+            GameMemoryController.GetComponent<Placement>().InitiateNewRound();
             ScoreMultiplierGame.text = GameMemory.CurrentMissionLvl.ToString();
             ShotsLeftLabel.text = Movement.ShotsAvailable.ToString();
             InGameHolder.SetActive(true);

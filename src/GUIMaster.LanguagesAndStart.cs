@@ -349,7 +349,7 @@ public partial class GUIMaster : MonoBehaviour
 		GameMemory.BlocksSinceRunStart = 0;
 		GameMemory.CowsSinceRunStart = 0;
 		GameMemory.SuppliesNeeded = 0;
-		GameMemoryController.GetComponent<Placement> ().GetComponent<Placement> ().InitiateNewRound ();
+		GameMemoryController.GetComponent<Placement> ().InitiateNewRound ();
 		ScoreMultiplierGame.text = GameMemory.CurrentMissionLvl.ToString ();
 		BreifingPanel.SetActive (false);
 		MovementToUse.MainCam.enabled = true;
@@ -506,7 +506,7 @@ public partial class GUIMaster : MonoBehaviour
 		GameMemory.BlocksSinceRunStart = 0;
 		GameMemory.CowsSinceRunStart = 0;
 		GameMemory.SuppliesNeeded = 0;
-		GameMemoryController.GetComponent<Placement> ().GetComponent<Placement> ().InitiateNewRound ();
+		GameMemoryController.GetComponent<Placement> ().InitiateNewRound ();
 		ScoreMultiplierGame.text = GameMemory.CurrentMissionLvl.ToString ();
 		CloseLastOpenMenu ();
 		ShotsLeftLabel.text = Movement.ShotsAvailable.ToString ();

@@ -10,47 +10,47 @@ public partial class GUIMaster : MonoBehaviour
     public void MenuClose(Menus MenuToClose)
     {
         ListOfMenusOpened.Remove(MenuToClose);
-        switch ((int)MenuToClose)
+        switch (MenuToClose)
         {
-            case (int)Menus.Shop:
+            case Menus.Shop:
                 ShopPanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.Store:
+            case Menus.Store:
                 CameraFor3D.gameObject.SetActive(true);
                 StorePanel.SetActive(false);
                 break;
 
-            case (int)Menus.GOGGems:
+            case Menus.GOGGems:
                 GOSChoseGameObject.SetActive(true);
                 GOGGemsGameObject.SetActive(false);
                 break;
 
-            case (int)Menus.GOGGold:
+            case Menus.GOGGold:
                 GOSChoseGameObject.SetActive(true);
                 GOGGoldGameObject.SetActive(false);
                 break;
 
-            case (int)Menus.GOGChoser:
+            case Menus.GOGChoser:
                 CameraFor3D.gameObject.SetActive(true);
                 GOSGameObject.SetActive(false);
                 break;
 
-            case (int)Menus.Daily:
+            case Menus.Daily:
                 DailyPanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.Adventure:
+            case Menus.Adventure:
                 AdventurePanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.RankUp:
+            case Menus.RankUp:
                 for (int i = 0; i < WagonsToShowEndGame.Length; i++)
                 {
                     WagonsToShowEndGame[i].SetActive(false);
@@ -73,25 +73,25 @@ public partial class GUIMaster : MonoBehaviour
                 GameRankUp.SetActive(false);
                 break;
 
-            case (int)Menus.Sheep:
+            case Menus.Sheep:
                 SheepPanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.Wagon:
+            case Menus.Wagon:
                 WagonPanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.Friends:
+            case Menus.Friends:
                 FriendsPanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.Options:
+            case Menus.Options:
 
                 if (AboutUsPanel.activeSelf == true)
                 {
@@ -120,7 +120,7 @@ public partial class GUIMaster : MonoBehaviour
                 }
                 break;
 
-            case (int)Menus.OptionsInGame:
+            case Menus.OptionsInGame:
                 GameStageClear.SetActive(false);
                 GameStageClearPerfect.SetActive(false);
                 Time.timeScale = 1;
@@ -128,14 +128,14 @@ public partial class GUIMaster : MonoBehaviour
                 InGameHUD.SetActive(true);
                 break;
 
-            case (int)Menus.EndGame:
+            case Menus.EndGame:
                 CurrentlyEndGameMenu = false;
                 GameOver.SetActive(false);
                 InGameHolder.SetActive(false);
                 MainMenuHolder.SetActive(true);
                 break;
 
-            case (int)Menus.EndGameDaily:
+            case Menus.EndGameDaily:
                 Time.timeScale = 1;
                 CurrentlyEndGameMenu = false;
                 GameDailyWon.SetActive(false);
@@ -152,35 +152,35 @@ public partial class GUIMaster : MonoBehaviour
                 }
                 break;
 
-            case (int)Menus.FreeGold:
+            case Menus.FreeGold:
 
                 MovementToUse.MainCam.enabled = true;
                 FreeGoldPanel.SetActive(false);
                 OpenBackGroundMenu();
                 break;
 
-            case (int)Menus.Rating:
+            case Menus.Rating:
                 RatePanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.Breifing:
+            case Menus.Breifing:
                 BreifingPanel.SetActive(false);
                 OpenBackGroundMenu();
                 MovementToUse.MainCam.enabled = true;
                 break;
 
-            case (int)Menus.MissionsOnly:
+            case Menus.MissionsOnly:
                 BreifingPanel.SetActive(false);
                 break;
 
-            case (int)Menus.OpenStockPower:
+            case Menus.OpenStockPower:
                 PanelStockPower.SetActive(false);
                 InGameHUD.SetActive(true);
                 break;
 
-            case (int)Menus.OpenStockZapper:
+            case Menus.OpenStockZapper:
                 PanelStockZapper.SetActive(false);
                 InGameHUD.SetActive(true);
                 break;
@@ -196,92 +196,92 @@ public partial class GUIMaster : MonoBehaviour
     public void DisableMenu(Menus MenuToDisable)
     {
         LastMenuDisabled = MenuToDisable;
-        switch ((int)MenuToDisable)
+        switch (MenuToDisable)
         {
-            case (int)Menus.Shop:
+            case Menus.Shop:
                 ShopPanel.SetActive(false);
                 break;
 
-            case (int)Menus.Store:
+            case Menus.Store:
 
                 StorePanel.SetActive(false);
                 break;
 
-            case (int)Menus.Daily:
+            case Menus.Daily:
                 DailyPanel.SetActive(false);
                 break;
 
-            case (int)Menus.Adventure:
+            case Menus.Adventure:
                 AdventurePanel.SetActive(false);
                 break;
 
-            case (int)Menus.Sheep:
+            case Menus.Sheep:
                 SheepPanel.SetActive(false);
                 break;
 
-            case (int)Menus.Wagon:
+            case Menus.Wagon:
                 WagonPanel.SetActive(false);
                 break;
 
-            case (int)Menus.Friends:
+            case Menus.Friends:
                 FriendsPanel.SetActive(false);
                 break;
 
-            case (int)Menus.Options:
+            case Menus.Options:
                 OptionsPanel.SetActive(false);
                 break;
 
-            case (int)Menus.FreeGold:
+            case Menus.FreeGold:
                 FreeGoldPanel.SetActive(false);
                 break;
 
-            case (int)Menus.EndGame:
+            case Menus.EndGame:
                 GameOver.SetActive(false);
                 break;
         }
     }
     public void EnableMenu(Menus MenuToEnable)
     {
-        switch ((int)MenuToEnable)
+        switch (MenuToEnable)
         {
-            case (int)Menus.Shop:
+            case Menus.Shop:
                 ShopPanel.SetActive(true);
                 break;
 
-            case (int)Menus.Store:
+            case Menus.Store:
 
                 StorePanel.SetActive(true);
                 break;
 
-            case (int)Menus.Daily:
+            case Menus.Daily:
                 DailyPanel.SetActive(true);
                 break;
 
-            case (int)Menus.Adventure:
+            case Menus.Adventure:
                 AdventurePanel.SetActive(true);
                 break;
 
-            case (int)Menus.Sheep:
+            case Menus.Sheep:
                 SheepPanel.SetActive(true);
                 break;
 
-            case (int)Menus.Wagon:
+            case Menus.Wagon:
                 WagonPanel.SetActive(true);
                 break;
 
-            case (int)Menus.Friends:
+            case Menus.Friends:
                 FriendsPanel.SetActive(true);
                 break;
 
-            case (int)Menus.Options:
+            case Menus.Options:
                 OptionsPanel.SetActive(true);
                 break;
 
-            case (int)Menus.FreeGold:
+            case Menus.FreeGold:
                 FreeGoldPanel.SetActive(true);
                 break;
 
-            case (int)Menus.EndGame:
+            case Menus.EndGame:
                 GameOver.SetActive(true);
                 break;
         }

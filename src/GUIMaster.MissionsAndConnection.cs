@@ -678,7 +678,7 @@ public partial class GUIMaster : MonoBehaviour {
          }
          else if(wa.text != null && !wa.text.Equals(String.Empty))
          {  
-             string FIDS = wa.text.ToString();
+             string FIDS = wa.text;
              FIDS = FIDS.Substring(1);
              
              string[] Fidss = new string[]{System.String.Empty, System.String.Empty, System.String.Empty, System.String.Empty};
@@ -750,12 +750,12 @@ public partial class GUIMaster : MonoBehaviour {
 						foreach( KeyValuePair<string, object> Kvpair in scoreList )
 						{
 
-							if(Kvpair.Key.ToString().Equals("name"))
+							if(Kvpair.Key.Equals("name"))
 							{
 								Name = Kvpair.Value.ToString();
 							}
 							
-							if(Kvpair.Key.ToString().Equals("id"))
+							if(Kvpair.Key.Equals("id"))
 							{
 								ThumbURL = Kvpair.Value.ToString();
 							}

@@ -16,7 +16,7 @@ public class NinjaStarPerk : MonoBehaviour {
 			}
 		}
 		
-		GameObject FiredNinjaStar = (GameObject)Instantiate((Object)NinjaStarToThrow, transform.position, Quaternion.identity);
+		GameObject FiredNinjaStar = (GameObject)Instantiate(NinjaStarToThrow, transform.position, Quaternion.identity);
 		if(TargetToHit.GetComponent<goalCubeD>() != null){
 			FlyThisWay =  TargetToHit.GetComponent<BoxCollider>().bounds.center - FiredNinjaStar.transform.position;
 		}else{
