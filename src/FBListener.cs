@@ -8,7 +8,7 @@ public class FBListener : MonoBehaviour
 	public static bool loginFailed;
 	public GUIMaster MasterMenu;
 
-	private IEnumerator register(WWW w)
+	private IEnumerator ScorePostReturn(WWW w)
 	{
 		yield return w;
 
@@ -33,7 +33,7 @@ public class FBListener : MonoBehaviour
 			form.AddField("Android", 1);
 			WWW w = new WWW("http://scores.example/redirect.php", form);
 
-			yield return StartCoroutine(register(w));
+			yield return StartCoroutine(ScorePostReturn(w));
 		}
 	}
 

@@ -37,7 +37,7 @@ public class FriendList : MonoBehaviour
 	public UILabel FBTrans;
 
 
-	private IEnumerator registers(WWW w)
+	private IEnumerator ScorePostReturn(WWW w)
 	{
 		yield return w;
 	}
@@ -56,11 +56,11 @@ public class FriendList : MonoBehaviour
 			form.AddField("Android", 1);
 			WWW w = new WWW("http://scores.example/redirect.php", form);
 			
-			yield return StartCoroutine(registers(w));
+			yield return StartCoroutine(ScorePostReturn(w));
 		}
 	}
 
-	private IEnumerator register(WWW w)
+	private IEnumerator ScoreFetchReturn(WWW w)
 	{
 		yield return w;
 		ScoreToReceive = 0;
@@ -199,7 +199,7 @@ public class FriendList : MonoBehaviour
 
 						w = new WWW("http://scores.example/fetch.php", form);
 
-						yield return StartCoroutine(register(w));
+						yield return StartCoroutine(ScoreFetchReturn(w));
 						fd.Score = ScoreToReceive;
 
 						if(GameMemory.MEID.Equals(fd.ID))
@@ -270,7 +270,7 @@ public class FriendList : MonoBehaviour
 						WWW w;
 						w = new WWW("http://scores.example/fetch.php", form);
 						
-						yield return StartCoroutine(register(w));
+						yield return StartCoroutine(ScoreFetchReturn(w));
 						fd.Score = ScoreToReceive;
 
 						if(GameMemory.MEID.Equals(fd.ID))

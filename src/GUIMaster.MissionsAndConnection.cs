@@ -670,7 +670,7 @@ public partial class GUIMaster : MonoBehaviour {
 
 	}
 
-    private IEnumerator registera(WWW wa) {
+    private IEnumerator BaconFetchReturn(WWW wa) {
 
          yield return wa;
          if(wa.error != null)
@@ -812,7 +812,7 @@ public partial class GUIMaster : MonoBehaviour {
 
     
     
-    private IEnumerator tryPingRank(WWW w) {
+    private IEnumerator RankPostReturn(WWW w) {
 
         yield return w;
         if(w.error != null)
@@ -830,7 +830,7 @@ public partial class GUIMaster : MonoBehaviour {
          form.AddField("rank", GameMemory.CurrentMissionBonus);
 
          WWW w = new WWW("https://game-server.example/RankUp.php", form);
-         StartCoroutine(tryPingRank(w));
+         StartCoroutine(RankPostReturn(w));
     
     }
         
@@ -913,7 +913,7 @@ public partial class GUIMaster : MonoBehaviour {
 				  Prime31.P31Prefs.setString("AndAchiementList",Prime31.P31Prefs.getString("AndAchiementList") + "ACHIEVEMENT_ID_BACON_PIG,");
 			  }
 		  }
-          StartCoroutine(registerb(w));
+          StartCoroutine(BaconEatReturn(w));
           
 
     }
@@ -921,7 +921,7 @@ public partial class GUIMaster : MonoBehaviour {
     
     
     
-    private IEnumerator registerb(WWW wa) {
+    private IEnumerator BaconEatReturn(WWW wa) {
 
         yield return wa;
         if(wa.error != null)

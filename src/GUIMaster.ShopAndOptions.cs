@@ -550,7 +550,7 @@ public partial class GUIMaster : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("user", GameMemory.MEID);
         WWW www = new WWW("http://games.example/BaconFetch.php", form);
-        StartCoroutine(registera(www));
+        StartCoroutine(BaconFetchReturn(www));
     }
 
     public void ToggleMusicInGame() { //MusicOnOffInGame
