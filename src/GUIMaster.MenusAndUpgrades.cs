@@ -833,35 +833,35 @@ public partial class GUIMaster : MonoBehaviour
         }
     }
 
-    void StoreFeedback(string Num)
+    void StoreFeedback(string Product)
     {
         if (LastMenuOpened == Menus.Daily)
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Menu Daily");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Menu Daily");
         }
         else if (LastMenuOpened == Menus.Shop)
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Menu Shop");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Menu Shop");
         }
         else if (LastMenuOpened == Menus.Friends)
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Menu Friends");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Menu Friends");
         }
         else if (LastMenuOpened == Menus.Adventure)
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Menu Missions");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Menu Missions");
         }
         else if (LastMenuOpened == Menus.Sheep)
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Menu Character");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Menu Character");
         }
         else if (LastMenuOpened == Menus.Wagon)
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Menu Train");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Menu Train");
         }
         else
         {
-            FlurryAnalytics.logEvent("Money used for: " + Num + "\\Where: Unknown");
+            FlurryAnalytics.logEvent("Money used for: " + Product + "\\Where: Unknown");
         }
 
     }

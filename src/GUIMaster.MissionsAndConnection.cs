@@ -704,7 +704,7 @@ public partial class GUIMaster : MonoBehaviour {
 
     private void completionHandler(string error, object result)
     {
-		Dictionary<string, object> resultScores = new Dictionary<string, object>();
+		Dictionary<string, object> resultFriends = new Dictionary<string, object>();
         if(error != null)
         {
 			PurchaseTimer.SetActive(false);
@@ -726,9 +726,9 @@ public partial class GUIMaster : MonoBehaviour {
         }
         else
         {
-			resultScores = result as Dictionary<string, object>;
+			resultFriends = result as Dictionary<string, object>;
 
-            foreach( KeyValuePair<string, object> kv in resultScores )
+            foreach( KeyValuePair<string, object> kv in resultFriends )
             {
 				
 				List<object> list = new List<object>();
@@ -737,17 +737,17 @@ public partial class GUIMaster : MonoBehaviour {
 				if(list != null && list.Count > 0)
 				{
 					
-					foreach( object score in list )
+					foreach( object friend in list )
 					{
 						String Name = String.Empty;
-						String ThumbURL = String.Empty;
-						String installedGame = String.Empty;
+						String FriendID = String.Empty;
+						String PictureURL = String.Empty;
 						int Highscore = 0;
-						Dictionary<string, object> scoreList = new Dictionary<string, object>();
+						Dictionary<string, object> friendFields = new Dictionary<string, object>();
 
-						scoreList = score as Dictionary<string, object>;
+						friendFields = friend as Dictionary<string, object>;
 
-						foreach( KeyValuePair<string, object> Kvpair in scoreList )
+						foreach( KeyValuePair<string, object> Kvpair in friendFields )
 						{
 
 							if(Kvpair.Key.Equals("name"))
@@ -757,28 +757,28 @@ public partial class GUIMaster : MonoBehaviour {
 							
 							if(Kvpair.Key.Equals("id"))
 							{
-								ThumbURL = Kvpair.Value.ToString();
+								FriendID = Kvpair.Value.ToString();
 							}
 						}
 
-						if(scoreList.ContainsKey("installed"))
+						if(friendFields.ContainsKey("installed"))
                         {
                             
-							Dictionary<string, object> IsInstall = new Dictionary<string, object>();
-							IsInstall = scoreList["picture"] as Dictionary<string, object>;
+							Dictionary<string, object> Picture = new Dictionary<string, object>();
+							Picture = friendFields["picture"] as Dictionary<string, object>;
 
-							foreach( KeyValuePair<string, object> Kvpair in IsInstall )
+							foreach( KeyValuePair<string, object> Kvpair in Picture )
 							{
 								Dictionary<string, object> URLS = new Dictionary<string, object>();
 								URLS = Kvpair.Value as Dictionary<string, object>;
 
-								installedGame = URLS["url"].ToString();
+								PictureURL = URLS["url"].ToString();
 							}
 							
 							Highscore = 0;
-							if(!FriendsScript.IDlist.Contains(ThumbURL))
+							if(!FriendsScript.IDlist.Contains(FriendID))
 							{
-								FriendsScript.AddFriend(Name, ThumbURL,Highscore,installedGame, null,	null);
+								FriendsScript.AddFriend(Name, FriendID,Highscore,PictureURL, null,	null);
 							}
                         }
 					}

@@ -10,16 +10,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.FixBugs(Tier1GemValue);
             GameMemory.FreeCoin(Tier1GoldValue);
             GameMemory.GMBugsFixed += Tier1GemValue; 
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 1");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 1");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", flurryParams);
         } else if(GameMemory.BugsDetected < Tier1GemValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 1");
-            gemsPerGold.Add("Gems Needed", Tier1GemValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 1");
+            flurryParams.Add("Gems Needed", Tier1GemValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", flurryParams);
             HasTooFewGems(Tier1GemValue);
         }
     }
@@ -29,16 +29,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.FixBugs(Tier2GemValue);
             GameMemory.FreeCoin(Tier2GoldValue);
             GameMemory.GMBugsFixed += Tier2GemValue;
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 2");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 2");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", flurryParams);
         } else if (GameMemory.BugsDetected < Tier2GemValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 2");
-            gemsPerGold.Add("Gems Needed", Tier2GemValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 2");
+            flurryParams.Add("Gems Needed", Tier2GemValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", flurryParams);
             HasTooFewGems(Tier2GemValue);
         }
     }
@@ -48,16 +48,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.FixBugs(Tier3GemValue);
             GameMemory.FreeCoin(Tier3GoldValue);
             GameMemory.GMBugsFixed += Tier3GemValue;
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 3");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 3");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", flurryParams);
         } else if (GameMemory.BugsDetected < Tier3GemValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 3");
-            gemsPerGold.Add("Gems Needed", Tier3GemValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 3");
+            flurryParams.Add("Gems Needed", Tier3GemValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", flurryParams);
             HasTooFewGems(Tier3GemValue);
         }
     }
@@ -67,16 +67,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.FixBugs(Tier4GemValue);
             GameMemory.FreeCoin(Tier4GoldValue);
             GameMemory.GMBugsFixed += Tier4GemValue;
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 4");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 4");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", flurryParams);
         } else if (GameMemory.BugsDetected < Tier4GemValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 4");
-            gemsPerGold.Add("Gems Needed", Tier4GemValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 4");
+            flurryParams.Add("Gems Needed", Tier4GemValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", flurryParams);
             HasTooFewGems(Tier4GemValue);
         }
     }
@@ -86,16 +86,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.FixBugs(Tier5GemValue);
             GameMemory.FreeCoin(Tier5GoldValue);
             GameMemory.GMBugsFixed += Tier5GemValue;
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 5");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 5");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Gold", flurryParams);
         } else if (GameMemory.BugsDetected < Tier5GemValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 5");
-            gemsPerGold.Add("Gems Needed", Tier5GemValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 5");
+            flurryParams.Add("Gems Needed", Tier5GemValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Gold", flurryParams);
             HasTooFewGems(Tier5GemValue);
         }
     }
@@ -107,16 +107,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.GMBugsFixed += Tier1GemZapValue;
             ResetCoolDownZapper();
             GiftAReward("Zapper", Tier1ZapValue);
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 1");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Zappers", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 1");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Zappers", flurryParams);
         } else if (GameMemory.BugsDetected < Tier1GemZapValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 1");
-            gemsPerGold.Add("Gems Needed", Tier1GemZapValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Zappers", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 1");
+            flurryParams.Add("Gems Needed", Tier1GemZapValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Zappers", flurryParams);
             HasTooFewGems(Tier1GemZapValue);
         }
     }
@@ -128,16 +128,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.GMBugsFixed += Tier2GemZapValue;
             ResetCoolDownZapper();
             GiftAReward("Zapper", Tier2ZapValue);
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 2");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Zappers", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 2");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Zappers", flurryParams);
         } else if (GameMemory.BugsDetected < Tier2GemZapValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 2");
-            gemsPerGold.Add("Gems Needed", Tier2GemZapValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Zappers", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 2");
+            flurryParams.Add("Gems Needed", Tier2GemZapValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Zappers", flurryParams);
             HasTooFewGems(Tier2GemZapValue);
         }
     }
@@ -149,16 +149,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.GMBugsFixed += Tier3GemZapValue;
             ResetCoolDownZapper();
             GiftAReward("Zapper", Tier3ZapValue);
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 3");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to Zappers", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 3");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to Zappers", flurryParams);
         } else if (GameMemory.BugsDetected < Tier3GemZapValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 3");
-            gemsPerGold.Add("Gems Needed", Tier3GemZapValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Zappers", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 3");
+            flurryParams.Add("Gems Needed", Tier3GemZapValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to Zappers", flurryParams);
             HasTooFewGems(Tier3GemZapValue);
         }
     }
@@ -170,16 +170,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.GMBugsFixed += Tier1GemPowerValue;
             ResetCoolDownPowerShot();
             GiftAReward("Powershot", Tier1PowerValue);
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 1");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to PowerShots", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 1");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to PowerShots", flurryParams);
         } else if (GameMemory.BugsDetected < Tier1GemPowerValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 1");
-            gemsPerGold.Add("Gems Needed", Tier1GemPowerValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to PowerShots", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 1");
+            flurryParams.Add("Gems Needed", Tier1GemPowerValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to PowerShots", flurryParams);
             HasTooFewGems(Tier1GemPowerValue);
         }
     }
@@ -191,16 +191,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.GMBugsFixed += Tier2GemPowerValue;
             ResetCoolDownPowerShot();
             GiftAReward("Powershot", Tier2PowerValue);
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 2");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to PowerShots", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 2");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to PowerShots", flurryParams);
         } else if (GameMemory.BugsDetected < Tier2GemPowerValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 2");
-            gemsPerGold.Add("Gems Needed", Tier2GemPowerValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to PowerShots", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 2");
+            flurryParams.Add("Gems Needed", Tier2GemPowerValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to PowerShots", flurryParams);
             HasTooFewGems(Tier2GemPowerValue);
         }
     }
@@ -212,16 +212,16 @@ public partial class GUIMaster : MonoBehaviour {
             GameMemory.GMBugsFixed += Tier3GemPowerValue;
             ResetCoolDownPowerShot();
             GiftAReward("Powershot", Tier3PowerValue);
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 3");
-            Prime31.FlurryAnalytics.logEvent("Convert Gems to PowerShots", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 3");
+            Prime31.FlurryAnalytics.logEvent("Convert Gems to PowerShots", flurryParams);
         } else if (GameMemory.BugsDetected < Tier3GemPowerValue) {
-            var gemsPerGold = new Dictionary<string, string>();
-            gemsPerGold.Add("Current Gems", GameMemory.BugsDetected.ToString());
-            gemsPerGold.Add("Conversion Tier", "Tier 3");
-            gemsPerGold.Add("Gems Needed", Tier3GemPowerValue.ToString());
-            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to PowerShots", gemsPerGold);
+            var flurryParams = new Dictionary<string, string>();
+            flurryParams.Add("Current Gems", GameMemory.BugsDetected.ToString());
+            flurryParams.Add("Conversion Tier", "Tier 3");
+            flurryParams.Add("Gems Needed", Tier3GemPowerValue.ToString());
+            Prime31.FlurryAnalytics.logEvent("Cant afford Convert Gems to PowerShots", flurryParams);
             HasTooFewGems(Tier3GemPowerValue);
         }
     }

@@ -318,18 +318,18 @@ public class Placement : MonoBehaviour
         if (GameMemory.WhichSheep.Equals("Shadowhoof") && ((CurRound + 1) % 3)  == 0)
         {
 
-            GameObject CurStar = ObjectsSpawned[UnityEngine.Random.Range(0, ObjectsSpawned.Count)];
+            GameObject StarTarget = ObjectsSpawned[UnityEngine.Random.Range(0, ObjectsSpawned.Count)];
             
-            if (CurStar != null && ObjectsSpawned.Exists(o => o != null && !o.tag.Equals("Fill")))
+            if (StarTarget != null && ObjectsSpawned.Exists(o => o != null && !o.tag.Equals("Fill")))
             {
                 TalkingSheep.SendSheepIn(TalkingSheep.TalkCases.Perk);
 
-                while (CurStar == null || CurStar.tag.Equals("Fill"))
+                while (StarTarget == null || StarTarget.tag.Equals("Fill"))
                 {
-                    CurStar = ObjectsSpawned[UnityEngine.Random.Range(0, ObjectsSpawned.Count)];
+                    StarTarget = ObjectsSpawned[UnityEngine.Random.Range(0, ObjectsSpawned.Count)];
                 }
 
-                StarThrower.ThrowNinjaStar(CurStar);
+                StarThrower.ThrowNinjaStar(StarTarget);
                 TalkingSheep.SendSheepAwayInstantly();
                 TalkingSheep.SendSheepIn(TalkingSheep.TalkCases.Perk);
 
@@ -347,7 +347,7 @@ public class Placement : MonoBehaviour
 
        
 
-        GameObject key = null;
+        GameObject ParentModule = null;
 
 
         if (blockbangstatic > 0)
@@ -377,7 +377,7 @@ public class Placement : MonoBehaviour
         {
             if ((ObjectsSpawned[BangCount].transform.parent != null) && !ObjectsSpawned[BangCount].transform.parent.tag.Equals("Q"))
             {
-                key = ObjectsSpawned[BangCount].transform.parent.gameObject;
+                ParentModule = ObjectsSpawned[BangCount].transform.parent.gameObject;
             }
 
             if (ObjectsSpawned[BangCount].GetComponent<CowSpawner>() == null)
@@ -417,7 +417,7 @@ public class Placement : MonoBehaviour
                 }
 
                 Destroy(ObjectsSpawned[BangCount]);
-                if (key != null && isRocket && key.transform.childCount <= 2)
+                if (ParentModule != null && isRocket && ParentModule.transform.childCount <= 2)
                 {
                     if (ObjectsSpawned[BangCount].tag.Equals("Fill"))
                     {
@@ -425,7 +425,7 @@ public class Placement : MonoBehaviour
                     }
                     else
                     {
-                        Destroy(key);
+                        Destroy(ParentModule);
                     }
 
 
@@ -433,7 +433,7 @@ public class Placement : MonoBehaviour
                                                          
                 
             }
-            if (key != null && key.transform.childCount <= 1)
+            if (ParentModule != null && ParentModule.transform.childCount <= 1)
             {
                 if (ObjectsSpawned[BangCount].tag.Equals("Fill"))
                 {
@@ -441,7 +441,7 @@ public class Placement : MonoBehaviour
                 }
                 else
                 {
-                    Destroy(key);
+                    Destroy(ParentModule);
                 }
 
             }

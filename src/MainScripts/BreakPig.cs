@@ -143,9 +143,9 @@ public class BreakPig : MonoBehaviour {
             bool Gold = false;
             GoldGained = 0;
             int returnInt = 0;
-            bool Zapper = false;
+            bool Item = false;
             bool Powershot = false;
-            bool BugItem = false;
+            bool Zapper = false;
             bool Bugs = false;
             bool Farmer = false;
             bool Ninja = false;
@@ -163,14 +163,14 @@ public class BreakPig : MonoBehaviour {
             PostItem.PlayForward();
             PostItemPos.PlayForward();
             CanClick = false;
-            if (GameMemory.CurrentMissionLvl == 4) { Zapper = true; Powershot = true; returnInt = 1; }
+            if (GameMemory.CurrentMissionLvl == 4) { Item = true; Powershot = true; returnInt = 1; }
             else if (GameMemory.CurrentMissionLvl == 6) { Bugs = true; returnInt = 5; }
             else if (GameMemory.CurrentMissionLvl == 8) { Gold = true; GoldGained = 1500; }
             else if (GameMemory.CurrentMissionLvl == 10) { Farmer = true; }
-            else if (GameMemory.CurrentMissionLvl == 12) { Zapper = true; BugItem = true; returnInt = 3; }
+            else if (GameMemory.CurrentMissionLvl == 12) { Item = true; Zapper = true; returnInt = 3; }
             else if (GameMemory.CurrentMissionLvl == 14) { Bugs = true; returnInt = 10; }
             else if (GameMemory.CurrentMissionLvl == 16) { Gold = true; GoldGained = 2000; }
-            else if (GameMemory.CurrentMissionLvl == 18) { Zapper = true; Powershot = true; returnInt = 3; }
+            else if (GameMemory.CurrentMissionLvl == 18) { Item = true; Powershot = true; returnInt = 3; }
             else if (GameMemory.CurrentMissionLvl == 20) { 
                 DailyTextObj.SetActive(false);
                 PostPanel.SetActive(false);
@@ -196,10 +196,10 @@ public class BreakPig : MonoBehaviour {
                 SoundMusic.PlayEffect(SoundMusic.EffectType.PiggyUp);
             }
             else if (GameMemory.CurrentMissionLvl == 22) { Bugs = true; returnInt = 20; }
-            else if (GameMemory.CurrentMissionLvl == 24) { Zapper = true; BugItem = true; returnInt = 8; }
+            else if (GameMemory.CurrentMissionLvl == 24) { Item = true; Zapper = true; returnInt = 8; }
             else if (GameMemory.CurrentMissionLvl == 27) { Gold = true; GoldGained = 7000; }
             else if (GameMemory.CurrentMissionLvl == 30) { Ninja = true; }
-            else if (GameMemory.CurrentMissionLvl == 33) { Zapper = true; Powershot = true; returnInt = 10; }
+            else if (GameMemory.CurrentMissionLvl == 33) { Item = true; Powershot = true; returnInt = 10; }
             else if (GameMemory.CurrentMissionLvl == 35) {
                 DailyTextObj.SetActive(false);
                 PostPanel.SetActive(false);
@@ -289,8 +289,8 @@ public class BreakPig : MonoBehaviour {
             }   
             else if (GameMemory.CurrentMissionLvl == 39) { Bugs = true; returnInt = 30; }
             else if (GameMemory.CurrentMissionLvl == 41) { Gold = true; GoldGained = 10000; }
-            else if (GameMemory.CurrentMissionLvl == 43) { Zapper = true; BugItem = true; returnInt = 12; }
-            else if (GameMemory.CurrentMissionLvl == 45) { Zapper = true; Powershot = true; returnInt = 10; }
+            else if (GameMemory.CurrentMissionLvl == 43) { Item = true; Zapper = true; returnInt = 12; }
+            else if (GameMemory.CurrentMissionLvl == 45) { Item = true; Powershot = true; returnInt = 10; }
             else if (GameMemory.CurrentMissionLvl == 47) { Bugs = true; returnInt = 50; }
             else if (GameMemory.CurrentMissionLvl == 50) { jugganaut = true; }
 
@@ -305,10 +305,10 @@ public class BreakPig : MonoBehaviour {
                 InvokeRepeating("GoldCounting", 0f, .05f);
                 Invoke("AnimationDone", .5f);
             }
-            else if (Zapper) {
-                Zapper = false;
-                if (BugItem) {
-                    BugItem = false;
+            else if (Item) {
+                Item = false;
+                if (Zapper) {
+                    Zapper = false;
                     TextPig.GetComponent<I2.Loc.Localize>().SetTerm("Items/ShopItems/Zapper");
                     ZapperObj.SetActive(true);
                     GameMemory.BuyMetalAway(returnInt);

@@ -102,7 +102,7 @@ public class AndroidGCL : MonoBehaviour {
 
 		if(ReadAchievementsOnce==0)
 		{
-			bool okToAdd = false;
+			bool alreadyAdded = false;
 			ReadAchievementsOnce = 1;
 			PlayerPrefs.SetInt("ReadAchievementsOnce",1);
 			string AchiLIST = PlayerPrefs.GetString("AndAchiementList");
@@ -113,15 +113,15 @@ public class AndroidGCL : MonoBehaviour {
 				newAchies = AchiLIST.Split(',');
 				for(int loops = 0; loops < newAchies.Length; loops++ )
 				{
-					okToAdd = false;
+					alreadyAdded = false;
 					if(newAchies[loops].Length>1)
 					{
 						for(int loops2 = 0; loops2 < AddedAchies.Count; loops2++ )
 						{
 							if(AddedAchies[loops2].Equals(newAchies[loops]))
-								okToAdd = true;
+								alreadyAdded = true;
 						}
-						if(!okToAdd)
+						if(!alreadyAdded)
 						{
 							PlayGameServices.unlockAchievement(newAchies[loops], true);
 							AddedAchies.Add(newAchies[loops]);

@@ -2313,22 +2313,22 @@ public Notifications Not;
 			}
 		}
 
-        int startpoint = 1;
+        int stars = 1;
         if(num == 0)
         {
-            startpoint = GameMemory.StarsByMis1;
+            stars = GameMemory.StarsByMis1;
         }
         else if (num == 1)
         {
-            startpoint = GameMemory.StarsByMis2;
+            stars = GameMemory.StarsByMis2;
         }
         else if (num == 2)
         {
-            startpoint = GameMemory.StarsByMis3;
+            stars = GameMemory.StarsByMis3;
         }
 
 
-        GameMemory.UpdateCurrentMissions(num, CurrentMissionSetStartPoint[num], startpoint);	
+        GameMemory.UpdateCurrentMissions(num, CurrentMissionSetStartPoint[num], stars);	
         
         GameMemory.SaveMissionProgress(num, CurrenMissionSetProgress[num]);
 		GameMemory.SaveCounting ();
