@@ -13,7 +13,7 @@ public class Placement : MonoBehaviour
 
     }
 
-    IEnumerator porepu()
+    IEnumerator WaitAFrame()
     {
         yield return null;
     }
