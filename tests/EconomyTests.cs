@@ -221,8 +221,6 @@ public class EconomyTests
 	public void TheDailyRewardCountsItsGoldAndReturnsToTheDailyMenu()
 	{
 		Start();
-		if (Movement.CurrentPowerUpEffect == null)
-			Movement.CurrentPowerUpEffect = new GameObject("PowerUpEffect"); // the run's (Level1.Run), which this branch lacks
 		GameMemory.DailyLvl = 3;
 		BreakPig.DailyRewardActivate = true;
 		Tap("Camera", "OpenPiggyBank");
