@@ -247,9 +247,9 @@ public class FriendList : MonoBehaviour
 						{	
 							FBar.SendBaconObj.SetActive(true);
 
-							foreach(string DSVA in SentBToArr)
+							foreach(string SentToID in SentBToArr)
 							{
-								if(DSVA.Equals(FBar.UID))
+								if(SentToID.Equals(FBar.UID))
 								{
 									FBar.SendBaconObj.SetActive(false);
 									FBar.BaconButton.SetActive(true);
@@ -317,9 +317,9 @@ public class FriendList : MonoBehaviour
 						}
 						else
 						{
-							foreach(string DSVA in SentBToArr)
+							foreach(string SentToID in SentBToArr)
 							{
-								if(DSVA.Equals(FBar.UID))
+								if(SentToID.Equals(FBar.UID))
 								{
 									FBar.SendBaconObj.SetActive(false);
 									FBar.BaconButton.SetActive(true);
