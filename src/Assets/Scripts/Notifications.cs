@@ -6,7 +6,7 @@ public class Notifications : MonoBehaviour
 {
     public GameObject[] NoticeSigns;
     bool pig1Collected = false;
-    const int PIG1 = 2;
+    public const int PIG1 = 2;
     int MishVisible = 0;
     private List<int> NotList = new List<int>();
     private List<GameObject> NoticeList = new List<GameObject>();

@@ -545,7 +545,7 @@ public Notifications Not;
 	}
 
 	public static void NoticePig(){
-		SNot.AddNoticeToQueue(2);
+		SNot.AddNoticeToQueue(Notifications.PIG1);
 	}
 
 	public static void populate(int MissionNum)
